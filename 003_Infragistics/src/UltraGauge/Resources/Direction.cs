@@ -1,0 +1,21 @@
+using System.Drawing.Design;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Drawing.Text;
+using System.Runtime.Serialization.Formatters.Soap;
+using System.Security.Permissions;
+using System.ComponentModel.Design;
+
+namespace Infragistics.UltraGauge.Resources
+{
+	/// <summary>
+	/// These are the four directions, two horizontal and two vertical.
+	/// </summary>
+	public enum Direction
+	{
+		Left,
+		Right,
+		Upward,
+		Downward
+	}
+}

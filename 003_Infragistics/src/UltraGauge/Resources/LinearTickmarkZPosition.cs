@@ -1,0 +1,19 @@
+using System.Drawing.Design;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Drawing.Text;
+using System.Runtime.Serialization.Formatters.Soap;
+using System.Security.Permissions;
+using System.ComponentModel.Design;
+
+namespace Infragistics.UltraGauge.Resources
+{
+	/// <summary>
+	/// These values set whether tickmarks are drawn above or below the markers.
+	/// </summary>
+	public enum LinearTickmarkZPosition
+	{
+		AboveMarkers,
+		BelowMarkers
+	}
+}

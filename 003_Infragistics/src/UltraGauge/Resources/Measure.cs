@@ -1,0 +1,20 @@
+using System.Drawing.Design;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Drawing.Text;
+using System.Runtime.Serialization.Formatters.Soap;
+using System.Security.Permissions;
+using System.ComponentModel.Design;
+
+namespace Infragistics.UltraGauge.Resources
+{
+	/// <summary>
+	/// These values set the unit for a size or position, either absolute pixels or a percentage of
+	/// the container.
+	/// </summary>
+	public enum Measure
+	{
+		Pixels,
+		Percent
+	}
+}

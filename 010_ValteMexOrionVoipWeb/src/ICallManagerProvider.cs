@@ -1,0 +1,16 @@
+using System.Web;
+using ValteMex.Orion.Voip.Web;
+
+namespace ValteMex.Orion.Voip.Web
+{
+    /// <summary>
+    /// Implemented by controls that supply the call manager to their resources.
+    /// </summary>
+    public interface ICallManagerProvider
+    {
+        CallManager CallManager
+        {
+            get;
+        }
+    }
+}
