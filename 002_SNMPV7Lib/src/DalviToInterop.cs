@@ -834,7 +834,7 @@ namespace SNMPV7Lib
         /// </summary>
         public void Dispose()
         {
-            Finalize();
+            Unadvise();
             // Once cleanup has run here, the garbage collector is told not to run the finalizer
             // for this object again.
             System.GC.SuppressFinalize(this);

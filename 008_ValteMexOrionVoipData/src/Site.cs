@@ -52,7 +52,7 @@ namespace ValteMex.Orion.Voip.Data
                     int nodeId = GetSimulationNodeID();
                     if (nodeId > 0)
                     {
-                        voipSimulationNode = ValteMex.Orion.Common.Node.LookupById(nodeId);
+                        voipSimulationNode = Node.LookupById(nodeId);
                     }
                 }
                 return voipSimulationNode;

@@ -155,7 +155,7 @@ namespace ValteMex.Orion.Voip.Data
 		{
 
 			// With no metric selected, no row is written at all.
-			if (elemOfQualityMETRICS == ElementsOfQualityMetrics._NONE_)
+			if (elemOfQualityMETRICS == ElementsOfQualityMetrics.NOT_INIT)
 			{
 				return;
 			}

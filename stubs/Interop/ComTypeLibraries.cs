@@ -1,0 +1,29 @@
+// Stand-ins for the COM type libraries that 001 OrionNPMWeb names and no registry serves
+// (ADODB, Scripting, COMSVCSLib, ASPTypeLibrary): only the types and members 001 uses.
+// There is no COM here, so nothing creates or calls them.
+namespace ADODB
+{
+	public interface Recordset { }
+
+	public interface Fields { }
+}
+
+namespace Scripting
+{
+	public interface Dictionary { }
+}
+
+namespace COMSVCSLib
+{
+	public interface ObjectControl
+	{
+		void Activate();
+		void Deactivate();
+		bool CanBePooled();
+	}
+}
+
+namespace ASPTypeLibrary
+{
+	public interface Application { }
+}
