@@ -276,7 +276,7 @@ namespace ValteMex.Orion.Voip.Data
 				if (string.IsNullOrEmpty(rwcommunity) || !readWrite)
 					community = Community;
 				else
-					community = RWCommunity;
+					community = rwcommunity;
 			}
 
 			Agent agent = new Agent(IPAddress, community);

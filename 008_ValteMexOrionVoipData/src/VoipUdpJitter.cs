@@ -142,10 +142,19 @@ namespace ValteMex.Orion.Voip.Data
 
 	public class VoipUdpJitter
 	{
-		public static int GetVoipLinkTestResultsID(int OperationNumber)
-		{          
-			return 1;
-		} 
+		public static int GetVoipLinkTestResultsID(int SourceNodeID, int OperationNumber)
+		{
+			const string sql = @"SELECT VoipLinkTestResults.VoipLinkTestResultsID FROM VoipLinkTestResults
+INNER JOIN VoipTestInstance ON VoipTestInstance.VoipTestInstanceID = VoipLinkTestResults.VoipTestInstanceID
+WHERE VoipTestInstance.SourceNodeID=@source AND VoipTestInstance.IpSlaOperationNum=@opnum";
+			using (SqlCommand cmd = SqlHelper.GetTextCommand(sql))
+			{
+				cmd.Parameters.AddWithValue("source", SourceNodeID);
+				cmd.Parameters.AddWithValue("opnum", OperationNumber);
+				object id = SqlHelper.ExecuteScalar(cmd);
+				return id is int ? (int)id : 0;
+			}
+		}
 
 		/// <summary>
 		/// elemOfQualityMETRICS is a flag set. Only the metrics whose bits are set are stored, and

@@ -147,9 +147,9 @@ namespace ValteMex.Orion.Voip.IpSla
             m_advantFactor = 0;
             operationresults = new OperationResults();
             m_targetIpAddress = m_DestNode.IPAddress.ToString();
-            // The results row id is looked up once by operation number when the object is built,
+            // The results row id is looked up once by source node and operation number when the object is built,
             // not when results are stored.
-            m_VoipLinkTestResultsID = VoipUdpJitter.GetVoipLinkTestResultsID(OperationNumber);
+            m_VoipLinkTestResultsID = VoipUdpJitter.GetVoipLinkTestResultsID(SourceNodeId, OperationNumber);
             m_IsJitterStoredAsQoS = Config.CollectJitter;
             m_IsLatencyStoredAsQoS = Config.CollectLatency;
             m_IsPacketLossRatioStoredAsQoS = Config.CollectPacketLoss;
