@@ -386,7 +386,7 @@ namespace Infragistics.UltraGauge.Resources.Render
 			{
 				saveState = this.Graphics.Save();
 				
-				if ( brushEl.RelativeClipBoundsMeasure == Measure.Pixel )
+				if ( brushEl.RelativeClipBoundsMeasure == Measure.Pixels )
 				{
 					// Pixel clip bounds are offsets added to the shape's bounds. Percent bounds
 					// are scaled by the shape's size. For example, a Width of 50 percent clips to
