@@ -58,22 +58,18 @@ namespace ValteMex.Orion.NPM.Web
                 string parentStatus = "Unknown";
                 switch (this.ChildStatus.Value)
                 {
-                    case OBJECT_STATUS.STATUS_ACTIVE:
+                    case OBJECT_STATUS.Up:
                         childStatus = String.Empty;
                         break;
-                    case OBJECT_STATUS.STATUS_DOWN:
+                    case OBJECT_STATUS.Down:
                         childStatus = "-Down";
                         break;
-                    case OBJECT_STATUS.STATUS_WARNING:
+                    case OBJECT_STATUS.Warning:
                         childStatus = "-Warning";
                         break;
-                    case OBJECT_STATUS.STATUS_UNMANAGED:
-                    case OBJECT_STATUS.STATUS_UNKNOWN:
-                    case OBJECT_STATUS.STATUS_SHUTDOWN:
-                    case OBJECT_STATUS.STATUS_EXTERNAL:
-                    case OBJECT_STATUS.STATUS_UNREACHABLE:
-                    case OBJECT_STATUS.STATUS_UNPLUGGED:
-                    case OBJECT_STATUS.STATUS_CRITICAL:
+                    case OBJECT_STATUS.Unmanaged:
+                    case OBJECT_STATUS.Unknown:
+                    case OBJECT_STATUS.Shutdown:
                     default:
                         childStatus = "-Unknown";
                         break;
@@ -81,23 +77,19 @@ namespace ValteMex.Orion.NPM.Web
 
                 switch (this.ParentStatus.Value)
                 {
-                    case OBJECT_STATUS.STATUS_ACTIVE:
+                    case OBJECT_STATUS.Up:
                         parentStatus = "Up";
                         break;
-                    case OBJECT_STATUS.STATUS_DOWN:
+                    case OBJECT_STATUS.Down:
                         parentStatus = "Down";
                         childStatus = "-Unknown";
                         break;
-                    case OBJECT_STATUS.STATUS_WARNING:
+                    case OBJECT_STATUS.Warning:
                         parentStatus = "Warning";
                         break;
-                    case OBJECT_STATUS.STATUS_UNMANAGED:
-                    case OBJECT_STATUS.STATUS_UNKNOWN:
-                    case OBJECT_STATUS.STATUS_SHUTDOWN:
-                    case OBJECT_STATUS.STATUS_EXTERNAL:
-                    case OBJECT_STATUS.STATUS_UNREACHABLE:
-                    case OBJECT_STATUS.STATUS_UNPLUGGED:
-                    case OBJECT_STATUS.STATUS_CRITICAL:                    
+                    case OBJECT_STATUS.Unmanaged:
+                    case OBJECT_STATUS.Unknown:
+                    case OBJECT_STATUS.Shutdown:
                     default:
                         parentStatus = "Unknown";
                         break;
@@ -116,22 +108,18 @@ namespace ValteMex.Orion.NPM.Web
                 string parentStatus = "Unknown";
                 switch (this.ChildStatus.Value)
                 {
-                    case OBJECT_STATUS.STATUS_ACTIVE:
+                    case OBJECT_STATUS.Up:
                         childStatus = String.Empty;
                         break;
-                    case OBJECT_STATUS.STATUS_DOWN:
+                    case OBJECT_STATUS.Down:
                         childStatus = "-Down";
                         break;
-                    case OBJECT_STATUS.STATUS_WARNING:
+                    case OBJECT_STATUS.Warning:
                         childStatus = "-Warning";
                         break;
-                    case OBJECT_STATUS.STATUS_UNMANAGED:
-                    case OBJECT_STATUS.STATUS_UNKNOWN:
-                    case OBJECT_STATUS.STATUS_SHUTDOWN:
-                    case OBJECT_STATUS.STATUS_EXTERNAL:
-                    case OBJECT_STATUS.STATUS_UNREACHABLE:
-                    case OBJECT_STATUS.STATUS_UNPLUGGED:
-                    case OBJECT_STATUS.STATUS_CRITICAL:
+                    case OBJECT_STATUS.Unmanaged:
+                    case OBJECT_STATUS.Unknown:
+                    case OBJECT_STATUS.Shutdown:
                     default:
                         childStatus = "-Unknown";
                         break;
@@ -139,23 +127,19 @@ namespace ValteMex.Orion.NPM.Web
 
                 switch (this.ParentStatus.Value)
                 {
-                    case OBJECT_STATUS.STATUS_ACTIVE:
+                    case OBJECT_STATUS.Up:
                         parentStatus = "Up";
                         break;
-                    case OBJECT_STATUS.STATUS_DOWN:
+                    case OBJECT_STATUS.Down:
                         parentStatus = "Down";
                         childStatus = "-Unknown";
                         break;
-                    case OBJECT_STATUS.STATUS_WARNING:
+                    case OBJECT_STATUS.Warning:
                         parentStatus = "Warning";
                         break;
-                    case OBJECT_STATUS.STATUS_UNMANAGED:
-                    case OBJECT_STATUS.STATUS_UNKNOWN:
-                    case OBJECT_STATUS.STATUS_SHUTDOWN:
-                    case OBJECT_STATUS.STATUS_EXTERNAL:
-                    case OBJECT_STATUS.STATUS_UNREACHABLE:
-                    case OBJECT_STATUS.STATUS_UNPLUGGED:
-                    case OBJECT_STATUS.STATUS_CRITICAL:
+                    case OBJECT_STATUS.Unmanaged:
+                    case OBJECT_STATUS.Unknown:
+                    case OBJECT_STATUS.Shutdown:
                     default:
                         parentStatus = "Unknown";
                         break;

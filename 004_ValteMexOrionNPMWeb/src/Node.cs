@@ -61,9 +61,9 @@ namespace ValteMex.Orion.NPM.Web
                 retTotal.ParentStatus = (Status)Properties["Status"];
 
                 //If the parent node is not responding (unreachable/down)
-                if (retTotal.ParentStatus.Value == OBJECT_STATUS.STATUS_DOWN)
+                if (retTotal.ParentStatus.Value == OBJECT_STATUS.Down)
                 {
-                    retTotal.ChildStatus.Value = OBJECT_STATUS.STATUS_UNKNOWN;
+                    retTotal.ChildStatus.Value = OBJECT_STATUS.Unknown;
                     return retTotal;//return immediately.
                 }
 
@@ -82,26 +82,22 @@ namespace ValteMex.Orion.NPM.Web
 
                     switch (childStatus)
                     {
-                        case OBJECT_STATUS.STATUS_UNMANAGED:
-                        case OBJECT_STATUS.STATUS_UNKNOWN:
-                        case OBJECT_STATUS.STATUS_SHUTDOWN:
-                        case OBJECT_STATUS.STATUS_EXTERNAL:
-                        case OBJECT_STATUS.STATUS_UNREACHABLE:
-                        case OBJECT_STATUS.STATUS_UNPLUGGED:
-                        case OBJECT_STATUS.STATUS_CRITICAL:
-                            if (retTotal.ChildStatus.Value != OBJECT_STATUS.STATUS_DOWN && retTotal.ChildStatus.Value != OBJECT_STATUS.STATUS_WARNING)
+                        case OBJECT_STATUS.Unmanaged:
+                        case OBJECT_STATUS.Unknown:
+                        case OBJECT_STATUS.Shutdown:
+                            if (retTotal.ChildStatus.Value != OBJECT_STATUS.Down && retTotal.ChildStatus.Value != OBJECT_STATUS.Warning)
                             {
-                                retTotal.ChildStatus.Value = OBJECT_STATUS.STATUS_UNKNOWN;
+                                retTotal.ChildStatus.Value = OBJECT_STATUS.Unknown;
                             }
                             break;
-                        case OBJECT_STATUS.STATUS_WARNING:
-                            if (retTotal.ChildStatus.Value != OBJECT_STATUS.STATUS_DOWN)
+                        case OBJECT_STATUS.Warning:
+                            if (retTotal.ChildStatus.Value != OBJECT_STATUS.Down)
                             {
-                                retTotal.ChildStatus.Value = OBJECT_STATUS.STATUS_WARNING;
+                                retTotal.ChildStatus.Value = OBJECT_STATUS.Warning;
                             }
                             break;
-                        case OBJECT_STATUS.STATUS_DOWN:
-                            retTotal.ChildStatus.Value = OBJECT_STATUS.STATUS_DOWN;
+                        case OBJECT_STATUS.Down:
+                            retTotal.ChildStatus.Value = OBJECT_STATUS.Down;
                             break;
                     }
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ValteMex.Orion.Common;
 using ValteMex.Orion.Web;
-using ValteMex.Orion.Web.Controls;
 using ValteMex.Logging;
 using ValteMex.Orion.Web.DisplayTypes;
 

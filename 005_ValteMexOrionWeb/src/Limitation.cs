@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using ValteMex.Orion.Web.DAL;
 using ValteMex.Orion.Web.DisplayTypes;
-using ValteMex.Orion.Web.Factories;
 using ValteMex.Logging;
 
 namespace ValteMex.Orion.Web

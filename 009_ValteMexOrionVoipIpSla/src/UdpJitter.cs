@@ -495,7 +495,7 @@ namespace ValteMex.Orion.Voip.IpSla
         /// </summary>
         public override void StoreOperationResult() 
         {
-            ElementsOfQualityMetrics elements = ElementsOfQualityMetrics.None;
+            ElementsOfQualityMetrics elements = ElementsOfQualityMetrics.NOT_INIT;
             QualityMetrics qoses = new QualityMetrics();
 
             // This refreshes the values from the router first, so storing needs SNMP access and
@@ -511,19 +511,19 @@ namespace ValteMex.Orion.Voip.IpSla
             // None, so the result is the same.
             if (IsJitterStoredAsQoS) 
             {
-                elements = ElementsOfQualityMetrics.Jitter;            
+                elements = ElementsOfQualityMetrics.JITTER_OF_QM;            
             }
             if (IsLatencyStoredAsQoS)
             {
-                elements |= ElementsOfQualityMetrics.Latency;
+                elements |= ElementsOfQualityMetrics.LATENCY_OF_QM;
             }
             if (IsPacketLossRatioStoredAsQoS)
             {
-                elements |= ElementsOfQualityMetrics.PacketLossRatio;
+                elements |= ElementsOfQualityMetrics.PACKETLOSSRATIO_OF_QM;
             }
             if (IsMosAsQoS)
             {
-                elements |= ElementsOfQualityMetrics.MOS;
+                elements |= ElementsOfQualityMetrics.MOS_OF_QM;
             }                        
 
             // All four metrics are always passed on; elements only marks which of them to store as
@@ -559,7 +559,7 @@ namespace ValteMex.Orion.Voip.IpSla
         private void ConfigureUdpJitterOperation(Request snmpRequest)
         {
             bool jitterCodecSet = false;
-            if (CodecType != CodecType.None)
+            if (CodecType != CodecType.NOT_APPLICABLE)
             {
                 jitterCodecSet = true;
                 // With a codec set, the port must fall within 16384 to 32766 or 49152 to 65534;

@@ -12,7 +12,7 @@ namespace ValteMex.Orion.Voip.Web {
     /// A call manager is a Node whose net object ID uses the "VCCM" prefix instead of the node
     /// prefix, e.g. "VCCM:12" for node 12.
     /// </summary>
-    public class CallManager : Node {
+    public class CallManager : ValteMex.Orion.NPM.Web.Node {
         public const string Prefix = "VCCM";
 
         private DateTime _lastPoll;

@@ -56,7 +56,7 @@ namespace ValteMex.Orion.Voip.Web
 		public Status Status
 		{
 			// Up only when every metric is good, Down when IsError holds, Warning otherwise.
-			// NoData is used when no metric was read.
+			// Unknown when no metric was read.
 			get
 			{
 				OBJECT_STATUS status;
@@ -72,7 +72,7 @@ namespace ValteMex.Orion.Voip.Web
                 }
                 else
                 {
-                    status = OBJECT_STATUS.NoData;
+                    status = OBJECT_STATUS.Unknown;
                 }
 
 				return new Status(status);
@@ -324,10 +324,10 @@ namespace ValteMex.Orion.Voip.Web
                 this._testInstanceID = tests[0].InstanceID;
 
                 this.HasData = true;
-                this._metrics.MOS = GaugeHelper.GetLastElementOfQualityMetric(ElementsOfQualityMetrics.MOS, tests[0].VoipLinkTestResultsID);
-                this._metrics.Latency = GaugeHelper.GetLastElementOfQualityMetric(ElementsOfQualityMetrics.Latency, tests[0].VoipLinkTestResultsID);
-                this._metrics.Jitter = GaugeHelper.GetLastElementOfQualityMetric(ElementsOfQualityMetrics.Jitter, tests[0].VoipLinkTestResultsID);
-                this._metrics.PacketLossRatio = GaugeHelper.GetLastElementOfQualityMetric(ElementsOfQualityMetrics.PacketLossRatio, tests[0].VoipLinkTestResultsID);
+                this._metrics.MOS = GaugeHelper.GetLastElementOfQualityMetric(ElementsOfQualityMetrics.MOS_OF_QM, tests[0].VoipLinkTestResultsID);
+                this._metrics.Latency = GaugeHelper.GetLastElementOfQualityMetric(ElementsOfQualityMetrics.LATENCY_OF_QM, tests[0].VoipLinkTestResultsID);
+                this._metrics.Jitter = GaugeHelper.GetLastElementOfQualityMetric(ElementsOfQualityMetrics.JITTER_OF_QM, tests[0].VoipLinkTestResultsID);
+                this._metrics.PacketLossRatio = GaugeHelper.GetLastElementOfQualityMetric(ElementsOfQualityMetrics.PACKETLOSSRATIO_OF_QM, tests[0].VoipLinkTestResultsID);
             }
         }
 		#endregion

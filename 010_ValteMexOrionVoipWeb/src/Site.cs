@@ -27,7 +27,7 @@ namespace ValteMex.Orion.Voip.Web
 		private Data.Site _site;
 		private IList<CallPath> _callPaths = null;
 		private IList<CallPath> _badCallPaths = null;
-		private Node _node = null;
+		private ValteMex.Orion.NPM.Web.Node _node = null;
 
 		#region Overridden Properties
 		/// <summary>
@@ -137,7 +137,7 @@ namespace ValteMex.Orion.Voip.Web
 
 				if (good == 0 && bad == 0 && warning == 0)
 				{
-					return new Status(OBJECT_STATUS.NoData);
+					return new Status(OBJECT_STATUS.Unknown);
 				}
 				else if (good == 0 && warning == 0)
 				{
@@ -191,13 +191,13 @@ namespace ValteMex.Orion.Voip.Web
 		/// <summary>
 		/// Gets the simulation node associated with a Site.
 		/// </summary>
-		public Node SimulationNode
+		public ValteMex.Orion.NPM.Web.Node SimulationNode
 		{
 			// Built on first use from the simulation node id, without a lock.
 			get
 			{
 				if (_node == null)
-					_node = new Node(string.Format("N:{0}", VoipSite.GetSimulationNodeID()));
+					_node = new ValteMex.Orion.NPM.Web.Node(string.Format("N:{0}", VoipSite.GetSimulationNodeID()));
 				return _node;
 			}
 		}

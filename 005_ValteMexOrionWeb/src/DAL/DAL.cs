@@ -5,7 +5,6 @@ using System.Web;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using ValteMex.Common;
 using ValteMex.Logging;
 using System.Text;
 
