@@ -14,8 +14,8 @@ using Xunit;
 namespace VoipMonitor.Tests
 {
 	/// <summary>
-	/// Starts the SQL Server stand-in on the port of the test config's connection string and loads
-	/// the platform and VoIP schema scripts into it.
+	/// Starts the SQL Server stand-in on the port of the test config's connection string, loads the
+	/// platform's schema script and creates the VoIP tables through the setup plug-in.
 	/// </summary>
 	public sealed class DatabaseFixture : IDisposable
 	{
@@ -37,7 +37,7 @@ namespace VoipMonitor.Tests
 				if (line == null || !line.StartsWith("listening"))
 					throw new InvalidOperationException("The SQL Server stand-in did not start: " + line);
 				RunScript("008_ValteMexOrionVoipData/Database/OrionPlatform.sql");
-				RunScript("008_ValteMexOrionVoipData/Database/VoIPDatabaseScheme.dbConfig");
+				Setup.SetupPluginTests.Configure(1);
 			}
 			catch
 			{
