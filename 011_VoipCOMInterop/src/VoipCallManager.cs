@@ -52,12 +52,10 @@ namespace VoipCOMInterop
                 value = value.ToUpperInvariant();
                 if (value.StartsWith(VoipCallManager.prefix))
                 {
-                    // The key is stored before loading, so a key that fails to load is still
-                    // returned by NetObjectID and Key after the throw.
-                    _netObjectKey = value;
                     try
                     {
-                        _callManager = new CallManager(_netObjectKey);
+                        _callManager = new CallManager(value);
+                        _netObjectKey = value;
                     }
                     catch (Exception e)
                     {

@@ -51,12 +51,10 @@ namespace VoipCOMInterop
                 value = value.ToUpperInvariant();
                 if (value.StartsWith(VoipCallPath.prefix))
                 {
-                    // Stored before CallPath is built, so a key that fails still remains in Key
-                    // after the exception.
-                    _netObjectKey = value;
                     try
                     {
-                        _callPath = new CallPath(_netObjectKey);
+                        _callPath = new CallPath(value);
+                        _netObjectKey = value;
                     }
                     catch (Exception e)
                     {
