@@ -90,5 +90,5 @@ VALUES (@id, @ip, @port, 2, @community, @rw, @caption, 'Cisco', 'Router', '')",
 	}
 
 	[CollectionDefinition("Database")]
-	public class DatabaseCollection : ICollectionFixture<DatabaseFixture> { }
+	public class DatabaseCollection : ICollectionFixture<DatabaseFixture>, ICollectionFixture<RouterFixture> { }
 }

@@ -47,9 +47,6 @@ namespace ValteMex.Orion.Voip.CCM
         public CiscoCCM(int node) : base(node)
         {
             snmpAgent = NodeDetails.CreateSnmpAgent();
-            // The dictionary is made once per object and Add throws on a repeated key, so
-            // ReadCcmGlobalInfo can run only once per instance.
-            GlobInfoRes = new Dictionary<CCMGlobInfo, int>();
         } 
 
         public override void CollectData()
@@ -66,6 +63,8 @@ namespace ValteMex.Orion.Voip.CCM
         {
             // All OIDs go in one Get request, so the device answers them in a single round trip.
             Request Globrequest = new Request(RequestType.Get);
+            // A fresh dictionary on every read, so a second poll cannot hit the keys of the first.
+            GlobInfoRes = new Dictionary<CCMGlobInfo, int>();
 
             foreach (String s_GlobInfo in oidCCM.oidCCMGlobInfo)
             {

@@ -786,10 +786,10 @@ namespace ValteMex.Orion.Voip.IpSla
             {
                 double latency = 0;
 
-                // The operands are longs, so this is integer division and drops the fraction: an
-                // RTT sum of 1005 over 10 samples gives 100, not 100.5.
+                // The mean round trip keeps its fraction: an RTT sum of 1005 over 10 samples gives
+                // 100.5.
                 if (this[UDPJitterLastEntry.NUM_OF_RTT] != 0)
-                    latency = this[UDPJitterLastEntry.RTT_SUM] 
+                    latency = (double)this[UDPJitterLastEntry.RTT_SUM] 
                         / this[UDPJitterLastEntry.NUM_OF_RTT];
 
                 m_averageLatency = latency;
