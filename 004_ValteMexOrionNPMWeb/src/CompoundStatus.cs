@@ -38,6 +38,8 @@ namespace ValteMex.Orion.NPM.Web
         {
             switch (format)
             {
+                case null:
+                    return this.ToString();
                 case "smallled":
                 case "smallimgpath":
                     return SmallImagePath;

@@ -1,5 +1,8 @@
 using System;
 
+// EncryptionHelper has no caller in the tree; the tests reach it here.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("VoipMonitor.Tests")]
+
 namespace ValteMex.Orion.Web
 {
     class EncryptionHelper

@@ -50,8 +50,10 @@ namespace ValteMex.Orion.Web
 
 			// Any failure, such as a missing profile or a non-int value, is logged and leaves
 			// every account limitation null, so no account limits apply.
+			System.Web.Profile.ProfileBase profile = null;
 			try
 			{
+				profile = CurrentProfile;
 				int id1 = (int) CurrentProfile.GetPropertyValue( "LimitationID1" );
                 int id2 = (int)CurrentProfile.GetPropertyValue("LimitationID2");
                 int id3 = (int)CurrentProfile.GetPropertyValue("LimitationID3");
@@ -69,7 +71,7 @@ namespace ValteMex.Orion.Web
 			catch ( Exception ex )
 			{
 				myLog.WarnFormat( "Failure instantiating Limitation objects for account {0}.\n{1}", 
-                    CurrentProfile == null ? "none" : CurrentProfile.UserName, ex );
+                    profile == null ? "none" : profile.UserName, ex );
 			}
 		}
 		#endregion Static Methods

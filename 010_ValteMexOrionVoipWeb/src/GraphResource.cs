@@ -48,15 +48,16 @@ namespace ValteMex.Orion.Voip.Web
             if (!path.Contains(paramName))
                 return path;
 
-            // Starts one character earlier to remove the preceding '?' or '&'. It matches the
-            // first occurrence of the text anywhere in the path, not just a parameter name.
+            // Starts one character earlier, at the preceding '?' or '&', which goes only when the
+            // parameter is the last. It matches the first occurrence of the text anywhere in the
+            // path, not just a parameter name.
             int begin = path.IndexOf(paramName) - 1;
-            int end = path.IndexOf("&", begin);
+            int end = path.IndexOf("&", begin + 1);
 
             if (end < 0)
                 return path.Remove(begin);
 
-            return path.Remove(begin, end - begin);
+            return path.Remove(begin + 1, end - begin);
         }
         #endregion Properties
 

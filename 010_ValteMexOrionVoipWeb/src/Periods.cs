@@ -79,7 +79,7 @@ namespace ValteMex.Orion.Voip.Web
 					String type = periodName.Substring(periodName.IndexOf(" ") + 1, 1).ToUpper();
 					periodName = periodName.Substring(0, periodName.IndexOf(" "));
 					// "M" is mapped to minutes here because "m" in DateAdd means months.
-					if (type.Equals("M")) type = "n";
+					type = type.Equals("M") ? "n" : type.ToLower();
 					result = DateAdd(type, (float.Parse(periodName, NumberFormatInfo.InvariantInfo)), DateTime.Now);
 				}
 				else result = DateAdd("d", (float.Parse(periodName, NumberFormatInfo.InvariantInfo)), DateTime.Now);
@@ -99,14 +99,14 @@ namespace ValteMex.Orion.Voip.Web
 				if (!Char.IsNumber(interval[i]))
 				{
 					String type = interval.Substring(i);
-					if (type.Equals("M")) type = "n";
+					type = type.Equals("M") ? "n" : type.ToLower();
 					// An input starting with a letter leaves an empty number and double.Parse
 					// throws.
 					double value = double.Parse(interval.Substring(0, i));
-					DateTime after = DateAdd(type, value, DateTime.Now);
+					DateTime now = DateTime.Now;
 					// Measured against the current time, so month and year units depend on today's
 					// date.
-					return (int)((after - DateTime.Now).TotalMinutes);
+					return (int)((DateAdd(type, value, now) - now).TotalMinutes);
 				}
 			}
 			return 0;
@@ -319,9 +319,8 @@ namespace ValteMex.Orion.Voip.Web
 							periodBegin = Period2DateTime(start);
 
 							// A single timestamp means one hour from it, ending one second before
-							// the hour is up. The end goes through ToString and back, so it is
-							// parsed with the invariant culture from a current-culture string.
-							String end = DateAdd("s", -1, periodBegin.AddHours(1)).ToString();
+							// the hour is up.
+							String end = DateAdd("s", -1, periodBegin.AddHours(1)).ToString(CultureInfo.InvariantCulture);
 							periodEnd = Period2DateTime(end);
 							sampleSize = DEF_SAMPLE_SIZE;
 							sampleName = DEF_SAMPLE_NAME;

@@ -255,7 +255,8 @@ namespace ValteMex.Orion.Voip.Web
 		/// <returns>True if the limitation passes for the simulation node, false otherwise.</returns>
 		public override bool PassesLimitation(Limitation myLimit)
 		{
-			return this.SimulationNode.PassesLimitation(myLimit);
+			// A site without a simulation node passes only when no limitation applies.
+			return myLimit == null || VoipSite.GetSimulationNodeID() > 0 && this.SimulationNode.PassesLimitation(myLimit);
 		}
 
 		#region Object retrieval methods
