@@ -59,5 +59,42 @@ namespace ValteMex.Orion.Web
 			}
 			return new CategoryInfo { Title = lines[0].Trim(), RequiredInterfaces = interfaces.ToArray() };
 		}
+
+		/// <summary>
+		/// The resource catalogue: each folder under a module's Resources folder that holds Group.txt
+		/// or Resources.config, grouped into categories by title and sorted by position.
+		/// </summary>
+		public static List<ResourceTemplateCategory> GetCategories()
+		{
+			List<ResourceTemplateCategory> categories = new List<ResourceTemplateCategory>();
+			foreach (string module in Directory.GetDirectories(HttpContext.Current.Server.MapPath("/Orion")))
+			{
+				string resources = Path.Combine(module, "Resources");
+				if (!Directory.Exists(resources))
+					continue;
+				foreach (string path in Directory.GetDirectories(resources))
+				{
+					ResourceTemplateFolder folder;
+					try
+					{
+						folder = ResourceTemplateFolder.Create(string.Format("/Orion/{0}/Resources/{1}", Path.GetFileName(module), Path.GetFileName(path)));
+					}
+					catch (ArgumentException)
+					{
+						continue;
+					}
+					ResourceFolderInfo info = ResourceTemplateFolder.ParseResourcesConfig(Path.Combine(path, "Resources.config"));
+					ResourceTemplateCategory category = new ResourceTemplateCategory(folder.Title, info.SubTitle, info.Position);
+					int index = categories.IndexOf(category);
+					if (index < 0)
+						categories.Add(category);
+					else
+						category = categories[index];
+					category.Add(folder);
+				}
+			}
+			categories.Sort();
+			return categories;
+		}
 	}
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Xml;
+using ValteMex.Orion.Web.DAL;
 using ValteMex.Orion.Web.UI;
 
 namespace ValteMex.Orion.Web
@@ -18,6 +20,36 @@ namespace ValteMex.Orion.Web
 		{
 			foreach (XmlElement viewType in doc.SelectNodes("configuration/viewTypes/viewType"))
 				HostTypeNames[viewType.GetAttribute("name")] = viewType.GetAttribute("resourceHost");
+		}
+
+		/// <summary>
+		/// The view with the id, or null.
+		/// </summary>
+		public static ViewInfo GetViewByID(int viewID)
+		{
+			ViewInfo view = null;
+			ViewsDAL.GetRecordByViewID(viewID, delegate(IDataReader reader) { view = ReadView(reader); });
+			return view;
+		}
+
+		public static List<ViewInfo> GetViewsByType(string viewType)
+		{
+			List<ViewInfo> views = new List<ViewInfo>();
+			ViewsDAL.GetRecordsByViewType(viewType, delegate(IDataReader reader) { views.Add(ReadView(reader)); });
+			return views;
+		}
+
+		private static ViewInfo ReadView(IDataReader reader)
+		{
+			ViewInfo view = new ViewInfo();
+			view.ViewID = Convert.ToInt32(reader["ViewID"]);
+			view.ViewTitle = ((string)reader["ViewTitle"]).Trim();
+			view.ColumnCount = Convert.ToInt32(reader["Columns"]);
+			view.Column1Width = Convert.ToInt32(reader["Column1Width"]);
+			view.Column2Width = Convert.ToInt32(reader["Column2Width"]);
+			view.Column3Width = Convert.ToInt32(reader["Column3Width"]);
+			view.LimitationID = Convert.ToInt32(reader["LimitationID"]);
+			return view;
 		}
 	}
 
@@ -42,6 +74,14 @@ namespace ValteMex.Orion.Web
 					throw new InvalidOperationException(string.Format("{0}, the resource host of view type {1}, is not a ResourceHostControl.", type, viewType.Key));
 				_hostTypes[viewType.Key] = type;
 			}
+		}
+
+		/// <summary>
+		/// A new resource host for the view type's page.
+		/// </summary>
+		public static ResourceHostControl CreateHost(string viewType)
+		{
+			return (ResourceHostControl)Activator.CreateInstance(_hostTypes[viewType]);
 		}
 	}
 }

@@ -109,7 +109,8 @@ CREATE TABLE AlertStatus (
 	ObjectName nvarchar(255) NULL,
 	TriggerTimeStamp datetime NULL
 )
-/* Web views, the resources placed on them and their properties. System and Customizable are 'Y' or 'N'. */
+/* Web views, the resources placed on them and their properties. System and Customizable are 'Y' or 'N'.
+   A resource is the user control ResourceFile in column ViewColumn of its view, ordered by Position. */
 CREATE TABLE Views (
 	ViewID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	ViewTitle nvarchar(200) NOT NULL,
@@ -124,7 +125,10 @@ CREATE TABLE Views (
 )
 CREATE TABLE Resources (
 	ResourceID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	ViewID int NOT NULL
+	ViewID int NOT NULL,
+	ViewColumn int NOT NULL DEFAULT 1,
+	Position int NOT NULL DEFAULT 0,
+	ResourceFile nvarchar(255) NULL
 )
 CREATE TABLE ResourceProperties (
 	ResourceID int NOT NULL,

@@ -49,7 +49,7 @@ namespace ValteMex.Orion.NPM.Web.UI
             {
                 // Server.Transfer ends the current request, so control never falls past this
                 // handler.
-                this.Page.Server.Transfer(string.Format("/Orion/AccountLimitationError.aspx?NetObject={0}", netObjectID));
+                this.Page.Server.Transfer(string.Format("/Orion/AccountLimitationError.aspx?NetObject={0}", Page.Server.UrlEncode(netObjectID)));
             }
         }
 

@@ -36,7 +36,7 @@ namespace ValteMex.Orion.NPM.Web.UI
             }
             catch (AccountLimitationException)
             {
-                Page.Server.Transfer(string.Format("/Orion/AccountLimitationError.aspx?NetObject={0}", netObjectId));
+                Page.Server.Transfer(string.Format("/Orion/AccountLimitationError.aspx?NetObject={0}", Page.Server.UrlEncode(netObjectId)));
             }
         }
     }

@@ -48,7 +48,7 @@ namespace ValteMex.Orion.NPM.Web.UI
             {
                 // Server.Transfer ends the current request, so nothing after the catch runs for an
                 // object the account may not see.
-                this.Page.Server.Transfer(string.Format("/Orion/AccountLimitationError.aspx?NetObject={0}", netObjectID));
+                this.Page.Server.Transfer(string.Format("/Orion/AccountLimitationError.aspx?NetObject={0}", Page.Server.UrlEncode(netObjectID)));
             }
         }
         #endregion

@@ -5,6 +5,8 @@ using System.ComponentModel;
 using System.Web.UI.HtmlControls;
 using System.Web.UI;
 
+[assembly: WebResource("ValteMex.Orion.Web.UI.CollapsePanel.js", "text/javascript")]
+
 namespace ValteMex.Orion.Web.UI
 {
     /// <summary>

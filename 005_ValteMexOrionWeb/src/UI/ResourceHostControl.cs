@@ -23,7 +23,8 @@ namespace ValteMex.Orion.Web.UI
 			}
 			catch (AccountLimitationException)
 			{
-				Page.Server.Transfer(string.Format("/Orion/AccountLimitationError.aspx?NetObject={0}", netObjectId));
+				// Encoded: Mono's Server.Transfer refuses a path holding ':'.
+				Page.Server.Transfer(string.Format("/Orion/AccountLimitationError.aspx?NetObject={0}", Page.Server.UrlEncode(netObjectId)));
 				return null;
 			}
 		}
