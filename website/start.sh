@@ -25,7 +25,7 @@ until grep -q listening run/sqlserver.log; do
 	kill -0 "${pids[0]}"
 	sleep 0.2
 done
-csharp load.cs -- "$root/008_ValteMexOrionVoipData/Database/OrionPlatform.sql" \
+csharp load.cs -- web.config "$root/008_ValteMexOrionVoipData/Database/OrionPlatform.sql" \
 	"$root/008_ValteMexOrionVoipData/Database/VoIPDatabaseScheme.dbConfig" demo.sql < /dev/null
 
 # The module manager joins paths with backslashes: MONO_IOMAP lets Mono find those files.
