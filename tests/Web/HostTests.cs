@@ -2,9 +2,11 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Hosting;
 using System.Web.UI;
+using System.Web.UI.WebControls;
 using Infragistics.UltraGauge.Resources;
 using Infragistics.WebUI.UltraWebGauge;
 using ValteMex.Orion.NPM.Web;
@@ -13,6 +15,7 @@ using ValteMex.Orion.Voip.Data;
 using ValteMex.Orion.Voip.Web;
 using ValteMex.Orion.Voip.Web.UI;
 using ValteMex.Orion.Web;
+using ValteMex.Orion.Web.UI;
 using Xunit;
 using static VoipMonitor.Tests.DatabaseFixture;
 using DataSite = ValteMex.Orion.Voip.Data.Site;
@@ -116,6 +119,49 @@ namespace VoipMonitor.Tests.Web
 				Assert.Equal("Top 10 Nodes", top10.Title);
 				Assert.Equal("/Orion/Catalogue/Resources/Legacy/Top10.resource", top10.VirtualPath);
 				Assert.Equal(new[] { typeof(INodeProvider) }, top10.RequiredInterfaces);
+			}
+		}
+
+		/// <summary>A page that holds one panel with a title and a block, and keeps what it renders.</summary>
+		private sealed class PanelPage : Page
+		{
+			public readonly CollapsePanel Panel = new CollapsePanel { ID = "Panel" };
+			public readonly StringWriter Html = new StringWriter();
+
+			protected override void OnInit(EventArgs e)
+			{
+				base.OnInit(e);
+				Panel.TitleTemplate = new CompiledTemplateBuilder(c => c.Controls.Add(new LiteralControl("Title")));
+				Panel.BlockTemplate = new CompiledTemplateBuilder(c => c.Controls.Add(new LiteralControl("Block")));
+				Controls.Add(Panel);
+			}
+
+			protected override void Render(HtmlTextWriter writer)
+			{
+				base.Render(new HtmlTextWriter(Html));
+			}
+		}
+
+		[Fact]
+		public void ACollapsedPanelHidesItsIndentedBlockBehindTheExpandButton()
+		{
+			foreach (bool collapsed in new[] { true, false })
+			{
+				PanelPage page;
+				using (new SiteRequest(Path.Combine(Root, "website")))
+				{
+					page = new PanelPage();
+					page.Panel.Collapsed = collapsed;
+					page.ProcessRequest(HttpContext.Current);
+				}
+				string html = page.Html.ToString();
+
+				string style = Regex.Match(html, "id=\"" + page.Panel.CollapseBlock.ClientID + "\"[^>]*style=\"([^\"]*)\"").Groups[1].Value;
+				string[] declarations = style.Split(';').Select(d => d.Trim()).ToArray();
+				Assert.Contains("padding-left:12px", declarations);
+				Assert.Equal(collapsed, declarations.Contains("display: none"));
+				Assert.Contains(collapsed ? "/Orion/images/Button.Expand.gif" : "/Orion/images/Button.Collapse.gif", html);
+				Assert.Contains("Block", html);
 			}
 		}
 

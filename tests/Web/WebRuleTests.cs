@@ -31,7 +31,8 @@ namespace VoipMonitor.Tests.Web
 
 			Limitation limit = Limitation.CreateNewLimitation(WebDataJobTests.NewLimitationType("Nodes", "NodeID", "Selection"), new[] { shown.ToString() });
 			Assert.Equal(new[] { "router" + shown }, limit.GetDisplayNames());
-			HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(TextWriter.Null));
+			// Not at "/": Mono would keep the root of this bare request as having no web.config.
+			HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/Orion/View.aspx", ""), new HttpResponse(TextWriter.Null));
 			try
 			{
 				HttpContext.Current.Items["ViewInfo"] = new ViewInfo { LimitationID = limit.LimitationID };

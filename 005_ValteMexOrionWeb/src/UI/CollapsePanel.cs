@@ -298,7 +298,7 @@ namespace ValteMex.Orion.Web.UI
             if (this.Collapsed)
             {
                 // Hidden on the client only; the content is still rendered.
-                _collapseBlock.Attributes.Add("style", "display: none");
+                _collapseBlock.Attributes.Add("style", "display: none;");
             }
 
             if (this.BlockTemplate != null)
