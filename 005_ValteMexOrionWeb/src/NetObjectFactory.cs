@@ -33,7 +33,7 @@ namespace ValteMex.Orion.Web
         /// That is, for each NetObject prefix given, this Dictionary maps the prefix to
         /// the information for the corresponding NetObject implementation.
         /// </summary>
-        private static Dictionary<string, NetObjectInfo> _prefixToNetObjectInfo = new Dictionary<string, NetObjectInfo>();
+        private static Dictionary<string, NetObjectInfo> _prefixToNetObjectInfo = new Dictionary<string, NetObjectInfo>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>
         /// A Dictionary containing all the NetObject prefix that we currently handle.
@@ -214,8 +214,7 @@ namespace ValteMex.Orion.Web
             string objectPrefix = netObjectComponents[0];
 
             NetObjectInfo retVal;
-            // Lookup uses the upper-cased prefix, while registration stores the prefix as written
-            // in configuration, so lower-case prefixes in configuration are never found.
+            // Prefixes are matched without regard to case.
             if (_prefixToNetObjectInfo.TryGetValue(objectPrefix.ToUpperInvariant(), out retVal))
             {
                 return retVal;

@@ -313,8 +313,9 @@ namespace ValteMex.Orion.Web
 				moduleConfig.Load(moduleConfigPath);
 				
 				XmlNode topNode = moduleConfig.SelectSingleNode("configuration/configPages");
-				// Each module config must hold configPages, or topNode is null and this line
-				// throws outside the try.
+				// A module config without configPages has no pages to add.
+				if (topNode == null)
+					continue;
 				foreach (XmlNode pageNode in topNode.SelectNodes("page"))
 				{
 					try

@@ -73,8 +73,7 @@ namespace ValteMex.Orion.Web
         /// <returns></returns>
         public override Boolean Equals(Object obj)
         {
-            // Equality ignores case but GetHashCode uses the case-sensitive title hash, so "Nodes"
-            // and "nodes" are equal yet may land in different hash buckets.
+            // Equality ignores case, and so does the hash code.
             return obj is ResourceTemplateCategory && this.Title.Equals(((ResourceTemplateCategory)obj).Title, StringComparison.InvariantCultureIgnoreCase);
         }
 
@@ -84,7 +83,7 @@ namespace ValteMex.Orion.Web
         /// <returns></returns>
         public override Int32 GetHashCode()
         {
-            return this.Title.GetHashCode();
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(this.Title);
         }
 	}
 }

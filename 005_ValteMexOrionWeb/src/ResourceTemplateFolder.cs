@@ -91,11 +91,14 @@ namespace ValteMex.Orion.Web
         public static ResourceTemplateFolder Create(string virtualPath)
         {
             // Return a cached ResourceTemplateFolder under high traffic conditions
-            if (folderCache.ContainsKey(virtualPath.Trim().ToLower()) == false)
+            lock (folderCache)
             {
-                folderCache.Add(virtualPath.Trim().ToLower(), new ResourceTemplateFolder(virtualPath));
+                if (folderCache.ContainsKey(virtualPath.Trim().ToLower()) == false)
+                {
+                    folderCache.Add(virtualPath.Trim().ToLower(), new ResourceTemplateFolder(virtualPath));
+                }
+                return folderCache[virtualPath.Trim().ToLower()];
             }
-            return folderCache[virtualPath.Trim().ToLower()];
         }
 
         /// <summary>

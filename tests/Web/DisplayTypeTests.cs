@@ -38,6 +38,7 @@ namespace VoipMonitor.Tests.Web
 			Assert.Equal("", new Percentage(-1).ToString());
 			Assert.Equal("35 % PacketLoss_Warning", string.Format("{0} {0:class}", new PacketLoss(35)));
 			Assert.Equal("PacketLoss_Error", string.Format("{0:class}", new PacketLoss(40.5f)));
+			Assert.Equal("40.5", string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F1}", new PacketLoss(40.5f)));
 			Assert.Equal("12 pps", new PacketsPerSecond(12.9).ToString());
 			Assert.Equal("", new PacketsPerSecond(-1).ToString());
 		}

@@ -74,6 +74,15 @@ namespace VoipMonitor.Tests.Web
 			Execute("INSERT INTO Volumes (VolumeID, NodeID, VolumeIndex, Caption, Status) VALUES (@id, @id, 1, 'flash:', 'Up')", "id", node);
 			Execute("INSERT INTO VoipCCMMonitoring (NodeID, CCMType) VALUES (@id, 'CCME')", "id", node);
 			CallPath path = NewCallPath(4, 10, 50, 0);
+			string lab = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Orion", "Lab")).Parent.Parent.FullName;
+			File.Copy(Path.Combine(Root, "website", "Orion", "orion.config"), Path.Combine(lab, "Orion", "orion.config"));
+			File.WriteAllText(Path.Combine(lab, "Orion", "Lab", "Lab.config"), "<configuration><moduleTitle>Lab</moduleTitle><homePage pagePath=\"/\" /><netObjectTypes>"
+				+ "<netObject prefix=\"vs\" type=\"ValteMex.Orion.Voip.Web.Site, ValteMex.Orion.Voip.Web\" viewType=\"VoipSite\" friendlyName=\"Site\" /></netObjectTypes></configuration>");
+			using (new SiteRequest(lab))
+			{
+				OrionModuleManager.Initialize();
+				Assert.IsType<Site>(NetObjectFactory.Create(path.DestSite.NetObjectID));
+			}
 
 			using (new SiteRequest(Path.Combine(Root, "website")))
 			{

@@ -60,6 +60,10 @@ namespace VoipMonitor.Tests.Web
 			Assert.Contains("N:" + AddNode("127.0.0.1"), limit.GetNetObjectIDs());
 			Limitation.DeleteLimitation(limit);
 			Assert.Null(Limitation.GetLimitationByID(limit.LimitationID));
+
+			limit = Limitation.CreateNewLimitation(NewLimitationType("VoipSites", "IsHub", "Checkbox"), new[] { "True" });
+			limit.Update(new[] { "True", "False" });
+			Assert.Equal(new[] { "True", "False" }, Limitation.GetLimitationByID(limit.LimitationID).Items);
 		}
 
 		[Fact]

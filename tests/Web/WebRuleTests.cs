@@ -31,6 +31,8 @@ namespace VoipMonitor.Tests.Web
 
 			Limitation limit = Limitation.CreateNewLimitation(WebDataJobTests.NewLimitationType("Nodes", "NodeID", "Selection"), new[] { shown.ToString() });
 			Assert.Equal(new[] { "router" + shown }, limit.GetDisplayNames());
+			Execute("UPDATE Nodes SET Caption='Twin' WHERE NodeID=@a OR NodeID=@b", "a", shown, "b", hidden);
+			Assert.Contains(limit.GetNameValuePairs()["Twin"], new[] { shown.ToString(), hidden.ToString() });
 			// Not at "/": Mono would keep the root of this bare request as having no web.config.
 			HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/Orion/View.aspx", ""), new HttpResponse(TextWriter.Null));
 			try

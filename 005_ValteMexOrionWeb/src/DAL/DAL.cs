@@ -125,22 +125,17 @@ namespace ValteMex.Orion.Web.DAL
             // The text check decides whether each stored definition item is wrapped in quotes.
             bool isText = IsText(type);
             string sql = @"INSERT INTO Limitations (LimitationTypeID, Definition, WhereClause) VALUES
-                                                                (@LimitationTypeID, @Definition, @WhereClause)";
+                                                                (@LimitationTypeID, @Definition, @WhereClause)
+                           SELECT SCOPE_IDENTITY()";
 
             using (SqlCommand cmd = SqlHelper.GetTextCommand(sql))
             {
                 cmd.Parameters.AddWithValue("@LimitationTypeID", type.LimitationTypeID);
                 cmd.Parameters.AddWithValue("@Definition", BuildDefinitionString(items, isText));
                 cmd.Parameters.AddWithValue("@WhereClause", BuildWhereClause(type, items));
-                SqlHelper.ExecuteNonQuery(cmd);
 
-                // The same command object is reused for the ID lookup, so the insert parameters
-                // must be cleared first.
-                cmd.Parameters.Clear();
-                // IDENT_CURRENT returns the latest identity for the table from any session, so a
-                // concurrent insert could be returned instead of this one.
-                cmd.CommandText = "SELECT IDENT_CURRENT('Limitations')";
-
+                // SCOPE_IDENTITY in the insert's own batch gives this insert's ID, whatever other
+                // sessions insert meanwhile.
                 int newLimitationID = Convert.ToInt32(SqlHelper.ExecuteScalar(cmd));
 
                 return GetLimitationByID(newLimitationID);
@@ -243,8 +238,9 @@ namespace ValteMex.Orion.Web.DAL
             {
                 cmd.Connection = conn;
                 cmd.CommandText = @"UPDATE Limitations SET WhereClause=@WhereClause, Definition=@Definition WHERE LimitationID=@LimitationID";
-                cmd.Parameters.AddWithValue("@WhereClause", BuildWhereClause(limit.Type, items));
+                // The definition is built first, as on create: BuildWhereClause rewrites bit items.
                 cmd.Parameters.AddWithValue("@Definition", BuildDefinitionString(items, IsText(limit.Type)));
+                cmd.Parameters.AddWithValue("@WhereClause", BuildWhereClause(limit.Type, items));
                 cmd.Parameters.AddWithValue("@LimitationID", limit.LimitationID);
 
                 int rowsAffected = cmd.ExecuteNonQuery();
@@ -387,9 +383,9 @@ namespace ValteMex.Orion.Web.DAL
                 Dictionary<string, string> results = new Dictionary<string, string>();
                 while (reader.Read())
                 {
-                    // Dictionary.Add throws on a repeated name, so two nodes, interfaces or
-                    // volumes with the same caption cause an exception.
-                    results.Add(reader["Name"].ToString(), reader["Value"].ToString());
+                    // Two nodes, interfaces or volumes with the same caption keep one entry, the
+                    // last read.
+                    results[reader["Name"].ToString()] = reader["Value"].ToString();
                 }
                 return results;
             }

@@ -226,7 +226,7 @@ namespace ValteMex.Orion.Web.DAL
 
         private static bool IsTitleUnique(string viewTitle, SqlCommand cmd)
         {
-            cmd.CommandText = "SELECT Count(ViewTitle) FROM Views WHERE RTRIM(ViewTitle) LIKE @ViewTitle";
+            cmd.CommandText = "SELECT Count(ViewTitle) FROM Views WHERE ViewTitle = @ViewTitle";
             cmd.Parameters.AddWithValue("@ViewTitle", viewTitle.Trim());
             
             int count = Convert.ToInt32(cmd.ExecuteScalar());

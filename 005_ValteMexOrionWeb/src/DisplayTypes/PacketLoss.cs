@@ -41,7 +41,7 @@ namespace ValteMex.Orion.Web.DisplayTypes
                         return "PacketLoss_Warning";
                     return "PacketLoss_Normal";
                 default:
-                    throw new FormatException(string.Format("Invalid format string: '{0}'.", format));
+                    return _value.ToString(format, formatProvider);
             }
         }
 
