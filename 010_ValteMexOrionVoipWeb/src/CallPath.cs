@@ -399,6 +399,7 @@ ON VoipUdpJitterResultDetails2.VoipLinkTestResultsID=VoipLinkTestResults.VoipLin
 
             // {0} adds the optional site filter and {1} the optional ordering. When high values
             // are better, ascending order puts the worst paths first; otherwise descending does.
+            // Paths without results come last either way.
             // The column name is text from GetColumnName, and only the site id goes in as a
             // parameter.
             query = string.Format(query, 
@@ -406,7 +407,7 @@ ON VoipUdpJitterResultDetails2.VoipLinkTestResultsID=VoipLinkTestResults.VoipLin
                     "WHERE VoipLinks.SourceVoipSiteID=@site OR VoipLinks.DestVoipSiteID=@site" :
                     string.Empty,
                 (int)metric != 0 ?
-                    string.Format("ORDER BY {0} {1}",
+                    string.Format("ORDER BY CASE WHEN {0} IS NULL THEN 1 ELSE 0 END, {0} {1}",
                         QualityMetrics.GetColumnName(metric),
                         highValuesAreBetter ? "ASC" : "DESC") :
                     string.Empty);

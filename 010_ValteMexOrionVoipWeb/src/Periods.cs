@@ -279,10 +279,10 @@ namespace ValteMex.Orion.Voip.Web
 						String tmp = periodName.ToUpper();
 						if (tmp.Contains("LAST") || tmp.Contains("PAST"))
 						{// "last 5 minutes"
-							// Expects "LAST n UNIT"; fewer than three words makes s[2] throw, and
-							// a non-numeric n makes Parse throw.
+							// Expects "LAST n UNIT"; fewer than three words give today, and a
+							// non-numeric n makes Parse throw.
 							String[] s = tmp.Split(' ');
-							switch (s[2])
+							switch (s.Length > 2 ? s[2] : string.Empty)
 							{
 								case "MINUTES":
 									periodBegin = DateTime.Now - TimeSpan.FromMinutes(double.Parse(s[1]));

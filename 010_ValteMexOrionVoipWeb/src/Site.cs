@@ -97,13 +97,15 @@ namespace ValteMex.Orion.Voip.Web
 				{
 					if (_badCallPaths == null)
 					{
-						_badCallPaths = new List<CallPath>();
+						// Filled before it is published, so the unlocked read never sees it half built.
+						List<CallPath> badCallPaths = new List<CallPath>();
 
 						foreach (CallPath path in CallPaths)
 						{
 							if (path.IsError)
-								_badCallPaths.Add(path);
+								badCallPaths.Add(path);
 						}
+						_badCallPaths = badCallPaths;
 					}
 
 					return _badCallPaths;

@@ -55,6 +55,7 @@ namespace VoipMonitor.Tests.Web
 			Assert.Equal(4.2, path.MOS.Value);
 			Assert.Equal(Vcp(b, a), path.ReversePath.NetObjectID);
 			Assert.Equal(new[] { Vcp(a, c) }, CallPath.TopNCallPathsByWorstMetric(new Site(a.ID), 1, ElementsOfQualityMetrics.LATENCY_OF_QM, false).Select(p => p.NetObjectID));
+			Assert.Equal(new[] { Vcp(a, c) }, CallPath.TopNCallPathsByWorstMetric(new Site(a.ID), 1, ElementsOfQualityMetrics.MOS_OF_QM, true).Select(p => p.NetObjectID));
 
 			List<string> all = Site.GetAllSites().Select(s => s.NetObjectID).ToList();
 			Assert.True(all.IndexOf("VS:" + a.ID) < all.IndexOf("VS:" + b.ID));
