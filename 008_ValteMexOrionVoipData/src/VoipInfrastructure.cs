@@ -248,7 +248,9 @@ FROM Interfaces
 			if (includeMachineType)
 			{
 				set.Relations.Add("VendorMachineType", set.Tables["Vendors"].Columns["Vendor"], set.Tables["MachineTypes"].Columns["Vendor"]);
-				set.Relations.Add("MachineTypeNode", set.Tables["MachineTypes"].Columns["MachineType"], set.Tables["Nodes"].Columns["MachineType"]);
+				// A machine type is keyed by its vendor too: two vendors may name the same type.
+				set.Relations.Add("MachineTypeNode", new[] { set.Tables["MachineTypes"].Columns["Vendor"], set.Tables["MachineTypes"].Columns["MachineType"] },
+					new[] { set.Tables["Nodes"].Columns["Vendor"], set.Tables["Nodes"].Columns["MachineType"] });
 			}
 			else
 				set.Relations.Add("VendorNode", set.Tables["Vendors"].Columns["Vendor"], set.Tables["Nodes"].Columns["Vendor"]);

@@ -66,7 +66,7 @@ namespace ValteMex.Orion.Voip.Data
 		}
 
 		/// <summary>
-		/// Accepts only the four single-metric keys. Combined flags or _NONE_ throw
+		/// Accepts only the four single-metric keys. Combined flags or NOT_INIT throw
 		/// ArgumentOutOfRangeException.
 		/// </summary>
 		public double this[ElementsOfQualityMetrics metric]

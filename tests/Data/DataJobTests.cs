@@ -86,8 +86,10 @@ namespace VoipMonitor.Tests.Data
 			Assert.Contains(iface, VoipInfrastructure.GetAllInterfaces());
 			Assert.Equal(1, Execute("SELECT COUNT(*) FROM VoipAlertTypes WHERE ActiveObject=@node AND ObjectType='Node'", "node", node));
 
+			Execute("UPDATE Nodes SET Vendor='Juniper' WHERE NodeID=@id", "id", AddNode("127.0.0.1"));
 			DataSet tree = VoipInfrastructure.GetVendorMachineTypeNodeInterfaceTree();
 			DataRow nodeRow = tree.Tables["Nodes"].Select("NodeID=" + node)[0];
+			Assert.Equal("Cisco", nodeRow.GetParentRow("MachineTypeNode")["Vendor"]);
 			Assert.Equal(1, nodeRow["IsInfrastructure"]);
 			Assert.Single(nodeRow.GetChildRows("NodeInterface"));
 
