@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using PrimitiveCollection = Infragistics.Graphics2D.PrimitiveCollection;
 using Infragistics.UltraGauge.Resources;
 using Infragistics.WebUI.UltraWebGauge;
 using Xunit;
@@ -54,6 +55,39 @@ namespace VoipMonitor.Tests.Gauge
 				Assert.NotEqual(Color.Blue.ToArgb(), PixelAt(image, 202.5, 30));
 				Assert.Equal(Color.Red.ToArgb(), PixelAt(image, 202.5, 87));
 				Assert.NotEqual(Color.Red.ToArgb(), PixelAt(image, 337.5, 87));
+			}
+
+			UltraGauge sequenced = MosGauge(folder, 4.0);
+			sequenced.DeploymentScenario.ImageURL = "GaugeImages/#CLIENT#SEQNUM(3).#EXT";
+			Render(sequenced);
+			Assert.StartsWith("<img src=\"GaugeImages/Mos1.png\"", Render(sequenced));
+
+			LinearGaugeScale clone = new LinearGaugeScale { InnerExtent = 20, OuterExtent = 80 }.Clone();
+			Assert.Equal(new[] { 20d, 80d }, new[] { clone.InnerExtent, clone.OuterExtent });
+		}
+
+		/// <summary>A marker drawn as a whole ring of the gauge, from its inner extent out.</summary>
+		private sealed class RingMarker : RadialGaugeMarker
+		{
+			public override void FillSceneGraph(PrimitiveCollection scene, Rectangle gaugeBounds)
+			{
+				scene.Add(new Wedge { Bounds = gaugeBounds, StartAngle = 0, EndAngle = 360, InnerExtent = -50, OuterExtent = 100, BrushElement = BrushElement });
+			}
+		}
+
+		[Fact]
+		public void AWholeRingWithANegativeInnerExtentKeepsItsHole()
+		{
+			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+			UltraGauge control = MosGauge(folder, 4.0);
+			((RadialGauge)control.Gauges[0]).Scales[0].Markers.Add(new RingMarker { Value = 1, BrushElement = new SolidFillBrushElement(Color.Green) });
+
+			Render(control);
+
+			using (Bitmap image = new Bitmap(Path.Combine(folder, "Mos.png")))
+			{
+				Assert.Equal(Color.Green.ToArgb(), PixelAt(image, 90, 75));
+				Assert.NotEqual(Color.Green.ToArgb(), PixelAt(image, 90, 25));
 			}
 		}
 

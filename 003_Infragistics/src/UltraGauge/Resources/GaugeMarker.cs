@@ -475,8 +475,13 @@ namespace Infragistics.UltraGauge.Resources
 						return Byte.MinValue;
 
 					return System.Byte.Parse(val, System.Globalization.CultureInfo.InvariantCulture);
-				// Unknown codes, and any code that has no case here such as Short values outside
-				// this switch, return the raw string without parsing.
+
+				case Value_Type.UShort:
+					if (val == null || val.Length == 0)
+						return UInt16.MinValue;
+
+					return System.UInt16.Parse(val, System.Globalization.CultureInfo.InvariantCulture);
+				// Unknown codes return the raw string without parsing.
 				default:
 					return val;
 			}

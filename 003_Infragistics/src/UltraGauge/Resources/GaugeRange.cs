@@ -369,17 +369,14 @@ namespace Infragistics.UltraGauge.Resources
 
 
 		/// <summary>
-		/// Both brush and stroke are rebound so that they follow the range to its new component.
-		/// Only the first brush is reached.
+		/// Every brush and the stroke are rebound so that they follow the range to its new component.
 		/// </summary>
 		public override void SetComponent(IGaugeComponent gaugeComponent) {
 			base.SetComponent(gaugeComponent);
 
 			GaugeRange gaugeRange = this;
 
-			if ( gaugeRange.BrushElement != null ) {
-				gaugeRange.BrushElement.SetComponent( gaugeComponent);
-			}
+			gaugeRange.BrushElements.SetComponent( gaugeComponent);
 
 			if (gaugeRange.StrokeElement != null) {
 				gaugeRange.StrokeElement.SetComponent( gaugeComponent);

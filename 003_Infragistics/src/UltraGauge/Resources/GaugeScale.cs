@@ -213,8 +213,7 @@ namespace Infragistics.UltraGauge.Resources
 		}
 
 		/// <summary>
-		/// Only the first brush and the stroke are rebound. Axes are not passed the new component
-		/// here.
+		/// Every brush, every axis and the stroke are rebound.
 		/// </summary>
 		public override void SetComponent(IGaugeComponent gaugeComponent)
 		{
@@ -222,10 +221,8 @@ namespace Infragistics.UltraGauge.Resources
 
 			GaugeScale gaugeScale = this;
 
-			if (gaugeScale.BrushElement != null)
-			{
-				gaugeScale.BrushElement.SetComponent(gaugeComponent);
-			}
+			gaugeScale.BrushElements.SetComponent(gaugeComponent);
+			gaugeScale.Axes.SetComponent(gaugeComponent);
 
 			if (gaugeScale.StrokeElement != null)
 			{

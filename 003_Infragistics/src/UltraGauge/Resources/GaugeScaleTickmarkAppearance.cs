@@ -226,11 +226,7 @@ namespace Infragistics.UltraGauge.Resources
 		public override void SetComponent(IGaugeComponent gaugeComponent) {
 			base.SetComponent(gaugeComponent);
 
-			// Only the first brush is rebound. Any further brush layers keep their previous
-			// component.
-			if ( this.BrushElement != null ) {
-				this.BrushElement.SetComponent( gaugeComponent );
-			}
+			this.BrushElements.SetComponent( gaugeComponent );
 
 			if (this.StrokeElement != null) {
 				this.StrokeElement.SetComponent( gaugeComponent );

@@ -581,8 +581,6 @@ namespace Infragistics.UltraGauge.Resources
         /// </summary>
         public virtual LinearGaugeScale Clone()
         {
-            // The clone does not copy InnerExtent or OuterExtent; they keep their defaults of 0
-            // and 100.
             LinearGaugeScale scale = new LinearGaugeScale();
 
             scale.SetComponent(this.GaugeComponent);
@@ -594,6 +592,8 @@ namespace Infragistics.UltraGauge.Resources
 
             scale.StartExtent = this.StartExtent;
             scale.EndExtent = this.EndExtent;
+            scale.InnerExtent = this.InnerExtent;
+            scale.OuterExtent = this.OuterExtent;
 
             scale.Key = this.Key;
 
@@ -607,11 +607,12 @@ namespace Infragistics.UltraGauge.Resources
             if (null != this.Axis)
                 scale.Axis = this.Axis.OnClone() as Axis;
 
-            // The collections that are cloned here were never given this clone as their scale
-            // through SetScale; ranges and markers are assigned again during FillSceneGraph.
+            // The cloned collections are given this clone as their scale.
             scale._Markers = this.Markers.Clone() as LinearGaugeMarkerCollection;
+            scale.Markers.SetScale( scale );
 
             scale._Ranges = this.Ranges.Clone() as LinearGaugeRangeCollection;
+            scale.Ranges.SetScale( scale );
 
             scale.Visible = this.Visible;
 

@@ -256,7 +256,7 @@ namespace Infragistics.UltraGauge.Resources
 			// here rather than the float copies, so float rounding cannot hide a full turn.
 			if ( this.EndAngle - this.StartAngle >= 360 )
 			{
-				if ( this.InnerExtent <= 0 )
+				if ( this.InnerExtent == 0 )
 				{
 					path.AddEllipse( outerBounds );
 				}

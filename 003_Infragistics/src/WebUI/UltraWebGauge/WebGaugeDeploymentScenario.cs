@@ -188,28 +188,53 @@ namespace Infragistics.WebUI.UltraWebGauge
 
 		/// <summary>
 		/// Sets ImageURLResolved and FilePathResolved from ImageURL. The sequence number is
-		/// resolved before the #SESSION, #CLIENT and #EXT tokens, because the directory search
-		/// relies on #EXT still being present.
+		/// resolved after the #SESSION and #CLIENT tokens and before #EXT, because the directory
+		/// search relies on #EXT still being present.
 		/// </summary>
 		internal void ResolveFilePathAndImageURL(String mappedPath)
 		{
 			bool isSequential = ImageURL.IndexOf("#SEQNUM") >= 0;
+			string imageTypeString = ImageType.ToString().ToLower(System.Globalization.CultureInfo.InvariantCulture);
+			UltraGauge ultraGauge = this.GaugeComponent as UltraGauge;
+			string session;
+			string client;
+			if (ultraGauge != null)
+			{
+				client = ultraGauge.ClientID;
+				// Without a page or session, "unknown" is used, so all such renders share one file
+				// name per client.
+				if (ultraGauge.Page != null && ultraGauge.Page.Session != null)
+				{
+					session = ultraGauge.Page.Session.SessionID;
+				}
+				else
+				{
+					session = "unknown";
+				}
+			}
+			else
+			{
+				session = "unknown";
+				client = "unknown";
+			}
 
 			ImageURLResolved = ImageURL;
 			// Only the last segment after the final '/' becomes the file name under mappedPath.
 			// Any folders in ImageURL affect the URL only.
 			string[] parts = ImageURL.Split(new char[] { '/' });
-			string filenameImageUrl = parts[parts.Length - 1];
+			// The session and client are put in first, so the sequence search looks at this
+			// client's files alone.
+			string filenameImageUrl = parts[parts.Length - 1].Replace("#SESSION", session).Replace("#CLIENT", client);
 			this.FilePathResolved = System.IO.Path.Combine(mappedPath, filenameImageUrl);
 			if (isSequential)
 			{
 				// Only the count in the first #SEQNUM(n) is read, but Regex.Replace below
 				// substitutes every occurrence.
-				string regex = @"#SEQNUM\s*\(\s*(\d+)\s*\)";
+				string regex = @"#SEQNUM(?:\s*\(\s*(\d+)\s*\))?";
 				// When no count is given, max stays 1, so the sequence number always resolves to
 				// 0.
 				long max = 1;
-				if (System.Text.RegularExpressions.Regex.Match(ImageURL, regex).Success)
+				if (System.Text.RegularExpressions.Regex.Match(ImageURL, regex).Groups[1].Success)
 				{
 					System.Text.RegularExpressions.MatchCollection mc = System.Text.RegularExpressions.Regex.Matches(ImageURL, regex);
 					max = long.Parse(mc[0].Groups[1].Value);
@@ -251,30 +276,6 @@ namespace Infragistics.WebUI.UltraWebGauge
 				FilePathResolved = System.Text.RegularExpressions.Regex.Replace(FilePathResolved, regex, seqnum.ToString());
 			}
 
-   
-			string imageTypeString = ImageType.ToString().ToLower(System.Globalization.CultureInfo.InvariantCulture);
-			UltraGauge ultraGauge = this.GaugeComponent as UltraGauge;
-			string session;
-			string client;
-			if (ultraGauge != null)
-			{
-				client = ultraGauge.ClientID;
-				// Without a page or session, "unknown" is used, so all such renders share one file
-				// name per client.
-				if (ultraGauge.Page != null && ultraGauge.Page.Session != null)
-				{
-					session = ultraGauge.Page.Session.SessionID;
-				}
-				else
-				{
-					session = "unknown";
-				}
-			}
-			else
-			{
-				session = "unknown";
-				client = "unknown";
-			}
 			ImageURLResolved = ImageURLResolved.Replace("#SESSION", session).Replace("#CLIENT",client).Replace("#EXT",imageTypeString);
 			// Because this starts from the backing field, the sequence-number substitution above
 			// is kept.
