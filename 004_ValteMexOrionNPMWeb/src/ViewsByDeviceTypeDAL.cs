@@ -41,9 +41,8 @@ namespace ValteMex.Orion.NPM.Web
 			using(SqlCommand myCommand = new SqlCommand())
             {
                 myCommand.Connection = myConnection;
-                // LIKE with untrimmed parameters means % or _ in the device type act as wildcards;
-                // RTRIM lets padded stored values match.
-                myCommand.CommandText = "SELECT ViewID FROM ViewsByDeviceType WHERE ObjectType LIKE @ObjectType AND RTRIM(DeviceType) LIKE @DeviceType";
+                // Compared with '=', which ignores trailing blanks, so padded stored values match.
+                myCommand.CommandText = "SELECT ViewID FROM ViewsByDeviceType WHERE ObjectType = @ObjectType AND DeviceType = @DeviceType";
                 myCommand.Parameters.AddWithValue("@DeviceType", deviceType.Trim());
                 myCommand.Parameters.AddWithValue("@ObjectType", objectType.Trim());
 
@@ -64,19 +63,19 @@ namespace ValteMex.Orion.NPM.Web
             using(SqlCommand myCommand = new SqlCommand())
             {
                 myCommand.Connection = myConnection;
-                // Deletes every row for the device type whatever its object type, so setting a
-                // node view also clears an interface view of the same name.
-                myCommand.CommandText = "DELETE FROM ViewsByDeviceType WHERE RTRIM(DeviceType) LIKE @DeviceType";
+                // Deletes only the row of this object type, so a node view and an interface view
+                // of the same device type stand apart.
+                myCommand.CommandText = "DELETE FROM ViewsByDeviceType WHERE ObjectType = @ObjectType AND DeviceType = @DeviceType";
                 myCommand.Parameters.AddWithValue("@DeviceType", deviceType.Trim());
+                myCommand.Parameters.AddWithValue("@ObjectType", objectType.Trim());
                 myCommand.ExecuteNonQuery();
 
-                // A viewID of 0 only removes the mapping; the insert reuses the @DeviceType
-                // parameter already added above.
+                // A viewID of 0 only removes the mapping; the insert reuses the parameters
+                // already added above.
                 if (viewID != 0)
                 {
                     myCommand.CommandText = @"INSERT INTO ViewsByDeviceType ( DeviceType,  ObjectType,  ViewID) VALUES 
                                                                       (@DeviceType, @ObjectType, @ViewID)";
-                    myCommand.Parameters.AddWithValue("@ObjectType", objectType.Trim());
                     myCommand.Parameters.AddWithValue("@ViewID", viewID);
                     myCommand.ExecuteNonQuery();
                 }

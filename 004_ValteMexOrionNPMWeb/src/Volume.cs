@@ -214,7 +214,7 @@ namespace ValteMex.Orion.NPM.Web
         /// <param name="netObjectId">Net Object ID of the form V:####</param>
         public Volume(string netObjectId)
         {
-            if (!System.Text.RegularExpressions.Regex.IsMatch(netObjectId, @"V:\d{1,10}", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+            if (!System.Text.RegularExpressions.Regex.IsMatch(netObjectId, @"^V:\d{1,10}$", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
             {
                 throw new ArgumentException("Net Object ID was not properly formatted.");
             }
