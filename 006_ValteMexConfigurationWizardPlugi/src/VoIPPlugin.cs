@@ -104,6 +104,10 @@ namespace ValteMex.ConfigurationWizard.Plugin.VoIP
                     log.Invoke("The wizard was unable to install VoIPComInterop.dll " + e.Message, LogType.Log);
                     return false;
                 }
+                finally
+                {
+                    process.Dispose();
+                }
             }
             else
             {
