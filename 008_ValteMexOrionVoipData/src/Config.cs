@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 using ValteMex.Orion.Common;
 using System.Data;
@@ -209,9 +209,9 @@ namespace ValteMex.Orion.Voip.Data
 		#region GET and SET of string values
 		/// <summary>
 		/// Settings are cached per name for 5 seconds, so a value written by another process can
-		/// take up to 5 seconds to show here. The dictionary has no locking.
+		/// take up to 5 seconds to show here. The service's threads share the dictionary.
 		/// </summary>
-		static Dictionary<string, CacheEntry> _cache = new Dictionary<string, CacheEntry>();
+		static ConcurrentDictionary<string, CacheEntry> _cache = new ConcurrentDictionary<string, CacheEntry>();
 		static readonly TimeSpan _maxCacheAge = TimeSpan.FromSeconds(5);
 		static readonly Logging.Log log = new Logging.Log();
 
@@ -291,7 +291,7 @@ namespace ValteMex.Orion.Voip.Data
 		/// </summary>
 		private static void RestoreDefault(string name)
 		{
-			_cache.Remove(name);
+			_cache.TryRemove(name, out _);
 			string sql = "UPDATE VoipConfig SET [Value]=NULL WHERE [Name]=@name";
 			using (var cmd = SqlHelper.GetTextCommand(sql))
 			{
