@@ -36,7 +36,7 @@ namespace VoipMonitor.Tests
 				string line = server.StandardOutput.ReadLine();
 				if (line == null || !line.StartsWith("listening"))
 					throw new InvalidOperationException("The SQL Server stand-in did not start: " + line);
-				RunScript("008_ValteMexOrionVoipData/Database/OrionPlatform.sql");
+				RunScript("ValteMex.Orion.Voip.Data/Database/OrionPlatform.sql");
 				Setup.SetupPluginTests.Configure(1);
 			}
 			catch

@@ -25,8 +25,8 @@ until grep -q listening run/sqlserver.log; do
 	kill -0 "${pids[0]}"
 	sleep 0.2
 done
-csharp load.cs -- web.config "$root/008_ValteMexOrionVoipData/Database/OrionPlatform.sql" \
-	"$root/008_ValteMexOrionVoipData/Database/VoIPDatabaseScheme.dbConfig" demo.sql < /dev/null
+csharp load.cs -- web.config "$root/ValteMex.Orion.Voip.Data/Database/OrionPlatform.sql" \
+	"$root/ValteMex.Orion.Voip.Data/Database/VoIPDatabaseScheme.dbConfig" demo.sql < /dev/null
 
 # The module manager joins paths with backslashes: MONO_IOMAP lets Mono find those files.
 MONO_IOMAP=all fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:9000 > run/fastcgi.log 2>&1 &

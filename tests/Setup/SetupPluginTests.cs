@@ -14,7 +14,7 @@ namespace VoipMonitor.Tests.Setup
 	public class SetupPluginTests : IOrionConfigHost, IHostInfo
 	{
 		public IHostInfo Info { get { return this; } }
-		public string ApplicationPath { get { return Path.Combine(DatabaseFixture.Root, "008_ValteMexOrionVoipData", "Database") + Path.DirectorySeparatorChar; } }
+		public string ApplicationPath { get { return Path.Combine(DatabaseFixture.Root, "ValteMex.Orion.Voip.Data", "Database") + Path.DirectorySeparatorChar; } }
 
 		/// <summary>Configures the plug-in's component with the id; returns its log lines.</summary>
 		public static List<string> Configure(int componentId)
