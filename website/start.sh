@@ -10,9 +10,9 @@ root="$(dirname "$site")"
 cd "$site"
 
 dotnet build -v q "$root/stubs/SqlServer/SqlServer.csproj"
-dotnet build -v q "$root/010_ValteMexOrionVoipWeb/ValteMex.Orion.Voip.Web.csproj"
+dotnet build -v q "$root/ValteMex.Orion.Voip.Web/ValteMex.Orion.Voip.Web.csproj"
 mkdir -p bin run GaugeImages
-cp "$root"/010_ValteMexOrionVoipWeb/bin/Debug/net48/* bin/
+cp "$root"/ValteMex.Orion.Voip.Web/bin/Debug/net48/* bin/
 
 pids=()
 trap 'exit 130' INT TERM
