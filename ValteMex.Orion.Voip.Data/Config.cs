@@ -54,7 +54,7 @@ namespace ValteMex.Orion.Voip.Data
 
 		public static TimeSpan IpSlaPollingInterval
 		{
-			get { return TimeSpan.FromMinutes((double)GetIntValue(IpSlaPollingIntervalMinutes_name)); }
+			get { return TimeSpan.FromMinutes(GetIntValue(IpSlaPollingIntervalMinutes_name)); }
 			// Stored as whole minutes, so anything below a minute is truncated. For example, 90
 			// seconds is saved as 1.
 			set { SetIntValue(IpSlaPollingIntervalMinutes_name, (int)value.TotalMinutes); }
@@ -98,7 +98,7 @@ namespace ValteMex.Orion.Voip.Data
 
 		public static TimeSpan IpSlaDataRetention
 		{
-			get { return TimeSpan.FromDays((double)GetIntValue(IpSlaDataRetentionDays_name)); }
+			get { return TimeSpan.FromDays(GetIntValue(IpSlaDataRetentionDays_name)); }
 			// Stored as whole days, so 36 hours is saved as 1.
 			set { SetIntValue(IpSlaDataRetentionDays_name, (int)value.TotalDays); }
 		}
