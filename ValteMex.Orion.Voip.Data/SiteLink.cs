@@ -252,10 +252,9 @@ namespace ValteMex.Orion.Voip.Data
         /// <returns>a dictionary of nodeId to corresponding test id list</returns>
         public static IDictionary<int, List<int>> GetTestsForNodes(List<SiteLink> links)
         {
-            List<SiteLink> siteLinks = links;
             IDictionary<int, List<int>> testsOfNodeIdTable = new Dictionary<int, List<int>>();
 
-            foreach (SiteLink link in siteLinks)
+            foreach (SiteLink link in links)
             {
                 // Tests are grouped by the source site's node, so several links from sites on the
                 // same node merge into one list.
