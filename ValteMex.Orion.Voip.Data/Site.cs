@@ -63,10 +63,10 @@ namespace ValteMex.Orion.Voip.Data
         {
             get
             {
-                Node vpn = VoipSimulationNode;
+                Node node = VoipSimulationNode;
                 // Produces "Name (IPAddress)" when a node is set, or an empty string when none is
                 // set.
-                return (vpn != null) ? string.Format("{0} ({1})", vpn.Name, vpn.IPAddress) : string.Empty;
+                return (node != null) ? string.Format("{0} ({1})", node.Name, node.IPAddress) : string.Empty;
             }
         }
         #endregion

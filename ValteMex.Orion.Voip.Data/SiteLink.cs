@@ -341,9 +341,9 @@ namespace ValteMex.Orion.Voip.Data
 		{
 			List<SiteLink> links = SiteLink.GetAllLinks();
 
-			foreach (SiteLink siteLinks in links)
+			foreach (SiteLink link in links)
 			{
-				if (siteLinks.DestSiteID == siteID || siteLinks.SourceSiteID == siteID)
+				if (link.DestSiteID == siteID || link.SourceSiteID == siteID)
 				{
 					return true;
 				}
