@@ -55,7 +55,7 @@ namespace ValteMex.Orion.Voip.Data
 		/// </summary>
 		public static void GetDatabaseSpaceData(out string databaseSize, out string unallocatedSpace)
 		{
-			databaseSize = "unknown"; ;
+			databaseSize = "unknown";
 			unallocatedSpace = "unknown";
 			// Make and add the columns for the data table
 			DataTable dataTableSpaceUsed = new DataTable();
