@@ -10,8 +10,8 @@ namespace ValteMex.Orion.NPM.Web.UI
 
         public Node Node
         {
-            get { return _node as Node; }
-            set { _node = value as Node; }
+            get { return _node; }
+            set { _node = value; }
         }
 
         public override void LoadFromRequest()
