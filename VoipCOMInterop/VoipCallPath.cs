@@ -89,8 +89,7 @@ namespace VoipCOMInterop
                 case "SOURCESITEID":
                     // Site IDs come from the VoipSite of each end; all cases here need _callPath
                     // set through NetObjectID first.
-                    int ID = _callPath.SourceSite.VoipSite.ID;
-                    return ID.ToString();
+                    return _callPath.SourceSite.VoipSite.ID.ToString();
                 case "DESTSITEID":
                     return _callPath.DestSite.VoipSite.ID.ToString();
                 case "SAMPLESIZE":
