@@ -17,7 +17,7 @@ namespace ValteMex.Orion.NPM.Web.UI
             set { _volume = value; }
 		}
 
-        #region IExtendedResourceContainer Members
+        #region ResourceHostControl Members
         /// <summary>
         /// Loads the containing object of the resource into the implementing ResourceHostControl object.
         /// </summary>
