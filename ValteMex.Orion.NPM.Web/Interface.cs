@@ -232,7 +232,7 @@ namespace ValteMex.Orion.NPM.Web
 		/// </summary>
 		public override bool PassesLimitation(Limitation myLimit)
 		{
-            // Nodes limitation
+            // No limitation
             if (myLimit == null) return true;
 
 			if (myLimit.Type.TableName.Equals("Interfaces", StringComparison.InvariantCultureIgnoreCase))

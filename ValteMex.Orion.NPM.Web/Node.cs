@@ -202,7 +202,7 @@ namespace ValteMex.Orion.NPM.Web
 
 
         /// <summary>
-        /// Check to see if the element identified by myType and myNeOtID passes the given limitation
+        /// Check to see if this node passes the given limitation
         /// </summary>
         /// <param name="myLimit">the limitation to check the object against</param>
         /// <returns>true if limitation passes</returns>

@@ -87,7 +87,7 @@ namespace VoipCOMInterop
             switch (Property.ToUpperInvariant())
             {
                 case "SOURCESITEID":
-                    // Site IDs come from the VoipSite of each end; all cases here need _callPath
+                    // Site IDs come from the VoipSite of each end; these and the name need _callPath
                     // set through NetObjectID first.
                     return _callPath.SourceSite.VoipSite.ID.ToString();
                 case "DESTSITEID":
