@@ -6,7 +6,7 @@ namespace Infragistics.UltraGauge.Resources {
 	/// GaugeCollection lets design-time tools edit it through a separate editor type, and ASP.NET
 	/// pages add gauges through the typed helpers below.
 	/// </summary>
-	[Editor("Infragistics.UltraGauge.Resources.Editor.GaugeCollectionEditor, Pelvalio.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+	[Editor("Infragistics.UltraGauge.Resources.Editor.GaugeCollectionEditor, Infragistics.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 	public class GaugeCollection : GaugeCollectionBase {
 		/// <summary>
 		/// Initializes a new instance of the GaugeCollection class

@@ -113,7 +113,7 @@ namespace Infragistics.UltraGauge.Resources
 		/// <summary>
 		/// Sets or gets the value that the GaugeMarker should display. The value will be located at the proper position on the gauge.
 		/// </summary>
-		[NotifyParentProperty(true), TypeConverter(typeof(ScalarValueConverter)), System.ComponentModel.DefaultValue(null), Editor("Infragistics.UltraGauge.Resources.Editor.ScalarValueEditor, Pelvalio.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+		[NotifyParentProperty(true), TypeConverter(typeof(ScalarValueConverter)), System.ComponentModel.DefaultValue(null), Editor("Infragistics.UltraGauge.Resources.Editor.ScalarValueEditor, Infragistics.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
 		public virtual object Value {
 			set {
 				// oldValue is read through the getter, which may parse the stored string first.
@@ -181,7 +181,7 @@ namespace Infragistics.UltraGauge.Resources
 		/// <remarks>
 		/// <p class="body">If the precision is set to zero, then all digits of the Value will be displayed.</p>
 		/// </remarks>
-		[LocalizedDescription("SR_GaugeMarker_Precision"), NotifyParentProperty(true), Editor("Infragistics.UltraGauge.Resources.Editor.ScalarValueEditor, Pelvalio.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor)), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[LocalizedDescription("SR_GaugeMarker_Precision"), NotifyParentProperty(true), Editor("Infragistics.UltraGauge.Resources.Editor.ScalarValueEditor, Infragistics.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor)), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public virtual object Precision {
 			set {
 				_Precision = value;

@@ -62,7 +62,7 @@ namespace Infragistics.UltraGauge.Resources
 		/// The scalar value to draw this range at.
 		/// </summary>
 		/// <seealso cref="EndValue"/>
-		[NotifyParentProperty(true), TypeConverter(typeof(ScalarValueConverter)), System.ComponentModel.DefaultValue(null), Editor("Infragistics.UltraGauge.Resources.Editor.ScalarValueEditor, Pelvalio.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor)), LocalizedDescription("SR_GaugeRange_StartValue")]
+		[NotifyParentProperty(true), TypeConverter(typeof(ScalarValueConverter)), System.ComponentModel.DefaultValue(null), Editor("Infragistics.UltraGauge.Resources.Editor.ScalarValueEditor, Infragistics.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor)), LocalizedDescription("SR_GaugeRange_StartValue")]
 		public virtual object StartValue 
 		{
 			set 
@@ -140,7 +140,7 @@ namespace Infragistics.UltraGauge.Resources
 		/// The scalar value to draw this range at.
 		/// </summary>
 		/// <seealso cref="StartValue"/>
-		[Editor("Infragistics.UltraGauge.Resources.Editor.ScalarValueEditor, Pelvalio.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor)), NotifyParentProperty(true), TypeConverter(typeof(ScalarValueConverter)), LocalizedDescription("SR_GaugeRange_EndValue"), DefaultValue(null)]
+		[Editor("Infragistics.UltraGauge.Resources.Editor.ScalarValueEditor, Infragistics.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor)), NotifyParentProperty(true), TypeConverter(typeof(ScalarValueConverter)), LocalizedDescription("SR_GaugeRange_EndValue"), DefaultValue(null)]
 		public virtual object EndValue 
 		{
 			set 

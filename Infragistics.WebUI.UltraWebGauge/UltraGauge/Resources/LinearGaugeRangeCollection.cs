@@ -6,7 +6,7 @@ namespace Infragistics.UltraGauge.Resources
 	/// <summary>
 	/// Collection object that holds the RangeMarker objects.
 	/// </summary>
-	[Editor("Infragistics.UltraGauge.Resources.Editor.LinearGaugeRangeCollectionEditor, Pelvalio.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+	[Editor("Infragistics.UltraGauge.Resources.Editor.LinearGaugeRangeCollectionEditor, Infragistics.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
 	public class LinearGaugeRangeCollection : GaugeRangeCollection
 	{
 

@@ -783,7 +783,7 @@ namespace Infragistics.UltraGauge.Resources
     /// <summary>
     /// Represents a collection of RadialGaugeScale objects.
     /// </summary>
-    [System.ComponentModel.Editor( "Infragistics.UltraGauge.Resources.Editor.RadialGaugeScaleCollectionEditor, Pelvalio.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( System.Drawing.Design.UITypeEditor ) )]
+    [System.ComponentModel.Editor( "Infragistics.UltraGauge.Resources.Editor.RadialGaugeScaleCollectionEditor, Infragistics.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( System.Drawing.Design.UITypeEditor ) )]
     public class RadialGaugeScaleCollection : GaugeCollectionBase
     {
         #region Constructors
