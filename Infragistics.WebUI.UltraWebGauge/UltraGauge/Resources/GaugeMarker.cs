@@ -260,16 +260,14 @@ namespace Infragistics.UltraGauge.Resources
 		public override void SetComponent(IGaugeComponent gaugeComponent) {
 			base.SetComponent(gaugeComponent);
 
-			GaugeMarker gaugeMarker = this;
-
 			// Only the first brush is rebound here. Any extra entries in BrushElements keep their
 			// current component.
-			if (gaugeMarker.BrushElement != null) {
-				gaugeMarker.BrushElement.SetComponent(GaugeComponent);
+			if (this.BrushElement != null) {
+				this.BrushElement.SetComponent(GaugeComponent);
 			}
 
-			if (gaugeMarker.StrokeElement != null) {
-				gaugeMarker.StrokeElement.SetComponent(GaugeComponent);
+			if (this.StrokeElement != null) {
+				this.StrokeElement.SetComponent(GaugeComponent);
 			}
 		}
 

@@ -374,12 +374,10 @@ namespace Infragistics.UltraGauge.Resources
 		public override void SetComponent(IGaugeComponent gaugeComponent) {
 			base.SetComponent(gaugeComponent);
 
-			GaugeRange gaugeRange = this;
+			this.BrushElements.SetComponent( gaugeComponent);
 
-			gaugeRange.BrushElements.SetComponent( gaugeComponent);
-
-			if (gaugeRange.StrokeElement != null) {
-				gaugeRange.StrokeElement.SetComponent( gaugeComponent);
+			if (this.StrokeElement != null) {
+				this.StrokeElement.SetComponent( gaugeComponent);
 			}
 		}
 		

@@ -219,14 +219,12 @@ namespace Infragistics.UltraGauge.Resources
 		{
 			base.SetComponent(gaugeComponent);
 
-			GaugeScale gaugeScale = this;
+			this.BrushElements.SetComponent(gaugeComponent);
+			this.Axes.SetComponent(gaugeComponent);
 
-			gaugeScale.BrushElements.SetComponent(gaugeComponent);
-			gaugeScale.Axes.SetComponent(gaugeComponent);
-
-			if (gaugeScale.StrokeElement != null)
+			if (this.StrokeElement != null)
 			{
-				gaugeScale.StrokeElement.SetComponent(gaugeComponent);
+				this.StrokeElement.SetComponent(gaugeComponent);
 			}
 		}
 
