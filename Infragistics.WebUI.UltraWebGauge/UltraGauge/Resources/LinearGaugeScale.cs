@@ -566,7 +566,7 @@ namespace Infragistics.UltraGauge.Resources
 					label.BrushElement = this.Labels.BrushElement;
 					
 					// The label is centred on the mapped point.
-					label.Bounds = Rectangle.Round(new RectangleF(point.X - (float)(size.Width) / 2,  point.Y - (float)(size.Height) / 2, size.Width, size.Height));
+					label.Bounds = Rectangle.Round(new RectangleF(point.X - size.Width / 2,  point.Y - size.Height / 2, size.Width, size.Height));
 
 					label.Element = this.Labels;
 

@@ -367,7 +367,7 @@ namespace Infragistics.UltraGauge.Resources
                             // For 90 and 270 angles we'll use a slope value of 0 which causes the rotation
                             // to be simply the computed angle.
                             if (pt2.X - pt1.X == 0)
-                                slope = (float)0;
+                                slope = 0;
 
                             double tangentAngle = Geometry.SimplifyAngle(Geometry.RadianToDegree( Geometry.AngleFromSlope( slope ) ));
                             double simpleAngle = Geometry.SimplifyAngle(angle);

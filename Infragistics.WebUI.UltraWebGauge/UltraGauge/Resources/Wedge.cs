@@ -240,7 +240,7 @@ namespace Infragistics.UltraGauge.Resources
 
 			GraphicsPath path = new GraphicsPath();
 
-			RectangleF outerBounds = (RectangleF)Geometry.PercentOfBounds( this.Bounds, this.OuterExtent );
+			RectangleF outerBounds = Geometry.PercentOfBounds( this.Bounds, this.OuterExtent );
 
 			if ( outerBounds.Width <= 0 || outerBounds.Height <= 0 )
 			{
@@ -264,7 +264,7 @@ namespace Infragistics.UltraGauge.Resources
 				{
 					// A negative InnerExtent is drawn at its absolute size. Its sign only chooses
 					// the direction of the inner curve below.
-					RectangleF innerBounds = (RectangleF)Geometry.PercentOfBounds( this.Bounds, Math.Abs( this.InnerExtent ) );
+					RectangleF innerBounds = Geometry.PercentOfBounds( this.Bounds, Math.Abs( this.InnerExtent ) );
 
 					// Two closed rings in one path make a hollow ring under the default alternate
 					// fill mode.
@@ -280,7 +280,7 @@ namespace Infragistics.UltraGauge.Resources
 			}
 			else
 			{
-				RectangleF innerBounds = (RectangleF)Geometry.PercentOfBounds( this.Bounds, Math.Abs( this.InnerExtent ) );
+				RectangleF innerBounds = Geometry.PercentOfBounds( this.Bounds, Math.Abs( this.InnerExtent ) );
 
 				double outerA = Geometry.DegreeToRadian( this.StartAngle );
 				double sweepA = Geometry.DegreeToRadian( this.EndAngle );

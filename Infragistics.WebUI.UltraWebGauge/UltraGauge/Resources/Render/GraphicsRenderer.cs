@@ -445,7 +445,7 @@ namespace Infragistics.UltraGauge.Resources.Render
 					// to its original un-transformed state
 					if ( matrix.IsInvertible )
 					{
-						inverseMatrix = (Matrix)matrix.Clone();
+						inverseMatrix = matrix.Clone();
 						inverseMatrix.Invert();
 					}
 					else
