@@ -182,12 +182,12 @@ namespace Infragistics.UltraGauge.Resources
             scene.Add(arc);
 
 			//render child range colletion
-            foreach (RadialGaugeRange gaugeRageSelection in this.Ranges)
+            foreach (RadialGaugeRange range in this.Ranges)
             {
                 // The scale is set again before each range draws, so ranges added or cloned
                 // without an owner still map against this scale's angles and axis.
-                gaugeRageSelection.SetScale(this);
-                gaugeRageSelection.FillSceneGraph(scene, gaugeBounds);
+                range.SetScale(this);
+                range.FillSceneGraph(scene, gaugeBounds);
             }
 
             // acquire tickmarks
@@ -278,15 +278,15 @@ namespace Infragistics.UltraGauge.Resources
 
                 System.Collections.Hashtable contextTable = new System.Collections.Hashtable();
 
-                // Both half-sizes describe the dial as an ellipse. sinez is 1 minus (h/2)^2 /
+                // Both half-sizes describe the dial as an ellipse. The eccentricity is 1 minus (h/2)^2 /
                 // (w/2)^2, so it is 0 for a square dial; for example w=200 and h=100 gives 1 -
                 // 2500/10000 = 0.75. A zero-width dial makes this division produce an infinity.
-                double labelExtentBoundsHeightDivBy2 = dialBounds.Height / 2d;
-                double dialBoundsWidthFloat = dialBounds.Width / 2d;
-                double theta2 = System.Math.Pow(labelExtentBoundsHeightDivBy2, 2);
+                double halfHeight = dialBounds.Height / 2d;
+                double halfWidth = dialBounds.Width / 2d;
+                double halfHeightSquared = System.Math.Pow(halfHeight, 2);
 
-                double sinez = 1 - (theta2 / System.Math.Pow(
-                                            dialBoundsWidthFloat
+                double eccentricity = 1 - (halfHeightSquared / System.Math.Pow(
+                                            halfWidth
                                             , 2));
 
                 // render labels
@@ -309,7 +309,7 @@ namespace Infragistics.UltraGauge.Resources
 
                     // find the label point using the angle
                     System.Drawing.Point labelPoint = 
-                        System.Drawing.Point.Round(Geometry.EllipsePointAlternate(radian, sinez, dialCenter, labelExtentBoundsHeightDivBy2, this.Labels.Extent));
+                        System.Drawing.Point.Round(Geometry.EllipsePointAlternate(radian, eccentricity, dialCenter, halfHeight, this.Labels.Extent));
 
                     // Infragistics.Graphics2D.Text
                     Infragistics.Graphics2D.Text text = new Infragistics.Graphics2D.Text();
@@ -319,14 +319,14 @@ namespace Infragistics.UltraGauge.Resources
                     
                     //Calculate the span based on the angle of the current radian with respect to
                     //the x and y width.
-                    double unbounedSpan =
+                    double unboundedSpan =
                         System.Math.Sqrt(
                         System.Math.Pow((dialBounds.Width / 2d) * radianCos, 2) +
                         System.Math.Pow((dialBounds.Height / 2d) * radianSin, 2));
 
 
                     //Scale the span down based on the spanMaximum value.
-                    double spanMax = unbounedSpan * (this.Labels.SpanMaximum / 100);
+                    double spanMax = unboundedSpan * (this.Labels.SpanMaximum / 100);
 
                     double spanX, spanY;
 
@@ -352,11 +352,11 @@ namespace Infragistics.UltraGauge.Resources
                             // from angle plus 90.
                             System.Drawing.PointF pt1 = Geometry.EllipsePointAlternate(
                                 Geometry.DegreeToRadian(angle - 0.5f),
-                                sinez, dialCenter, labelExtentBoundsHeightDivBy2, this.Labels.Extent);
+                                eccentricity, dialCenter, halfHeight, this.Labels.Extent);
 
                             System.Drawing.PointF pt2 = Geometry.EllipsePointAlternate(
                                 Geometry.DegreeToRadian(angle + 0.5f),
-                                sinez, dialCenter, labelExtentBoundsHeightDivBy2, this.Labels.Extent);
+                                eccentricity, dialCenter, halfHeight, this.Labels.Extent);
 
                             // When pt2.X equals pt1.X this division is replaced just below, before
                             // the arc tangent uses it.
@@ -1021,12 +1021,12 @@ namespace Infragistics.UltraGauge.Resources
 
                     // This uses the same ellipse set-up as the labels, so ticks and labels at the
                     // same extent line up on non-circular dials.
-                    double labelExtentBoundsHeightDivBy2 = dialBounds.Height / 2d;
-                    double dialBoundsWidthFloat = dialBounds.Width / 2d;
-                    double theta2 = System.Math.Pow(labelExtentBoundsHeightDivBy2, 2);
+                    double halfHeight = dialBounds.Height / 2d;
+                    double halfWidth = dialBounds.Width / 2d;
+                    double halfHeightSquared = System.Math.Pow(halfHeight, 2);
 
-                    double sinez = 1 - (theta2 / System.Math.Pow(
-                                                dialBoundsWidthFloat
+                    double eccentricity = 1 - (halfHeightSquared / System.Math.Pow(
+                                                halfWidth
                                                 , 2));
 
 
@@ -1045,11 +1045,11 @@ namespace Infragistics.UltraGauge.Resources
                         // find the label point using the angle
                         System.Drawing.PointF tickmarkStartExtentPoint = Geometry.EllipsePointAlternate(
                             radian,
-                            sinez, dialCenter, labelExtentBoundsHeightDivBy2, this.StartExtent);
+                            eccentricity, dialCenter, halfHeight, this.StartExtent);
 
                         System.Drawing.PointF tickmarkEndExtentPoint =  Geometry.EllipsePointAlternate(
                                 radian,
-                                sinez, dialCenter, labelExtentBoundsHeightDivBy2, this.EndExtent);
+                                eccentricity, dialCenter, halfHeight, this.EndExtent);
 
                         // Widths of 1 or below use a single stroked line with no brush. A width of
                         // 2 or above on either end uses a filled polygon.
