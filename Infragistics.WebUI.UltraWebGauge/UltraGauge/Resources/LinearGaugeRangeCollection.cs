@@ -4,7 +4,7 @@ using System.ComponentModel;
 namespace Infragistics.UltraGauge.Resources
 {
 	/// <summary>
-	/// Collection object that holds the RangeMarker objects.
+	/// Collection object that holds the LinearGaugeRange objects.
 	/// </summary>
 	[Editor("Infragistics.UltraGauge.Resources.Editor.LinearGaugeRangeCollectionEditor, Infragistics.WebUI.UltraGauge.v7.1.Design, Version=7.1.20071.1050, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
 	public class LinearGaugeRangeCollection : GaugeRangeCollection
