@@ -255,13 +255,13 @@ namespace Infragistics.UltraGauge.Resources
             if (null != this.Key && this.Key.Length > 0)
                 return this.Key;
 
-            string linearGaugeRange = SR.GetString("SR_Linear_Gauge_Range");
+            string name = SR.GetString("SR_Linear_Gauge_Range");
             // StartValue and EndValue are objects; the generated name includes them only when both
             // are set.
             if (null != this.StartValue && null != this.EndValue)
-                linearGaugeRange = linearGaugeRange + ": " + this.StartValue.ToString() + " - " + this.EndValue.ToString();
+                name = name + ": " + this.StartValue.ToString() + " - " + this.EndValue.ToString();
 
-            return linearGaugeRange;
+            return name;
         }
 
 

@@ -175,16 +175,16 @@ namespace Infragistics.WebUI.UltraWebGauge
 			buffer.Append("[");    
 			ClientSideEvents events = Gauge.ClientSideEvents;
 			int index = -1;
-			bool flag = false;
+			bool entryWritten = false;
 			while (++index < events.values.Length)
 			{
 				if (events.values[index].Length > 0)
 				{
 					// A comma goes in only before the second and later entries. Each entry is
 					// ["name","handler",false], and events with an empty handler are skipped.
-					buffer.Append( flag ? ",[\"" : "[\"" );
+					buffer.Append( entryWritten ? ",[\"" : "[\"" );
 					buffer.Append(ClientSideEvents.names[index]).Append("\",\"").Append(events.values[index]).Append("\",false]");
-					flag = true;
+					entryWritten = true;
 				}
 			}
 			// The closing bracket is followed by a comma, like the other properties.
