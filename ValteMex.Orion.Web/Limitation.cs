@@ -30,12 +30,12 @@ namespace ValteMex.Orion.Web
             // Each limitation may be null, which PassesLimitation is given as is; the view
             // limitation comes from the current request.
             Limitation limit1, limit2, limit3;
-            Limitation dang = GetCurrentViewLimitation();
+            Limitation viewLimit = GetCurrentViewLimitation();
 
             GetCurrentAccountLimitations(out limit1, out limit2, out limit3);
 
             if ( myObj.PassesLimitation( limit1 ) && myObj.PassesLimitation( limit2 ) && 
-                     myObj.PassesLimitation( limit3 ) && myObj.PassesLimitation( dang ) )
+                     myObj.PassesLimitation( limit3 ) && myObj.PassesLimitation( viewLimit ) )
                 return true;
 
             return false;
@@ -78,16 +78,16 @@ namespace ValteMex.Orion.Web
 
 		public static IList<T> Filter<T>(IList<T> objects) where T : NetObject
 		{
-			Limitation ID1, ID2, ID3;
-			Limitation dang = GetCurrentViewLimitation();
+			Limitation limit1, limit2, limit3;
+			Limitation viewLimit = GetCurrentViewLimitation();
 
-			GetCurrentAccountLimitations(out ID1, out ID2, out ID3);
+			GetCurrentAccountLimitations(out limit1, out limit2, out limit3);
 
             // Keeps the input order; the input list is not changed.
             List<T> filtered = new List<T>(objects.Count);
 			foreach (T o in objects)
 			{
-				if (o.PassesLimitation( ID1 ) && o.PassesLimitation( ID2 ) && o.PassesLimitation( ID3 ) && o.PassesLimitation( dang ) )
+				if (o.PassesLimitation( limit1 ) && o.PassesLimitation( limit2 ) && o.PassesLimitation( limit3 ) && o.PassesLimitation( viewLimit ) )
 					filtered.Add(o);
 			}
 
@@ -101,9 +101,9 @@ namespace ValteMex.Orion.Web
 
 			// The view is read from the request Items under the key "ViewInfo", so it applies only
 			// when the page stored it there.
-			ViewInfo _currentView = HttpContext.Current.Items[ typeof( ViewInfo ).Name ] as ViewInfo;
-			if ( _currentView != null && _currentView.LimitationID > 0 )
-				return GetLimitationByID( _currentView.LimitationID );
+			ViewInfo currentView = HttpContext.Current.Items[ typeof( ViewInfo ).Name ] as ViewInfo;
+			if ( currentView != null && currentView.LimitationID > 0 )
+				return GetLimitationByID( currentView.LimitationID );
 
 			return null;
 		}
