@@ -122,7 +122,7 @@ namespace ValteMex.Orion.Web
             }
             else
             {
-                return (NetObject)returnValue;
+                return retVal;
             }
         }
 
