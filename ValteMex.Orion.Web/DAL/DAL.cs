@@ -404,9 +404,7 @@ namespace ValteMex.Orion.Web.DAL
             bool system = reader["System"].ToString().Equals("Y") ? true : false;
             string description = reader["Description"].ToString();
 
-            LimitationType type = new LimitationType(typeID, typeName, typeTable, typeField, method, system, description);
-
-            return type;
+            return new LimitationType(typeID, typeName, typeTable, typeField, method, system, description);
         }
 
         private static Limitation GetLimitationFromReader(IDataReader reader)
@@ -417,9 +415,7 @@ namespace ValteMex.Orion.Web.DAL
             LimitationType type = GetLimitationTypeByID(Convert.ToInt32(reader["LimitationTypeID"]));
             string whereClause = reader["WhereClause"].ToString();
 
-            Limitation limit = new Limitation(type, limitID, definition, whereClause);
-
-            return limit;
+            return new Limitation(type, limitID, definition, whereClause);
         }
 
         private static string[] ParseLimitationDefinition(string definition)

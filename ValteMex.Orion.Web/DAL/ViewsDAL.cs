@@ -112,8 +112,7 @@ namespace ValteMex.Orion.Web.DAL
                         // Return the ID of the new record
                         cmd.Parameters.Clear();
                         cmd.CommandText = "SELECT @@IDENTITY";
-                        int viewID = Convert.ToInt32(cmd.ExecuteScalar());
-                        return viewID;
+                        return Convert.ToInt32(cmd.ExecuteScalar());
                     }
                     else
                     {
@@ -153,8 +152,7 @@ namespace ValteMex.Orion.Web.DAL
                         // Return the ID of the new record
                         cmd.Parameters.Clear();
                         cmd.CommandText = "SELECT @@IDENTITY";
-                        int viewID = Convert.ToInt32(cmd.ExecuteScalar());
-                        return viewID;
+                        return Convert.ToInt32(cmd.ExecuteScalar());
                     }
                     else
                     {
