@@ -11,11 +11,11 @@ namespace ValteMex.Orion.Web
     /// </summary>
     public class MenuBar : IEnumerable<MenuItem>
     {
+        private static Log myLog = new Log();
         /// <summary>
         /// Holds the menu entries of one named bar, copied from storage and refreshed after every
         /// change made through this class.
         /// </summary>
-        private static Log myLog = new Log();
         private List<MenuItem> _items;
         private string _name;
 
