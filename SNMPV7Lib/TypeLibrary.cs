@@ -706,7 +706,7 @@ namespace SNMPV7Lib
             m_ConnectionPointContainer.FindConnectionPoint(ref IID_ISNMPEvents, out CP);
 
             // And store it for later when we'll need it :-)
-            m_ConnectionPoint = (IConnectionPoint)CP;
+            m_ConnectionPoint = CP;
 
             // This is where we'll keep our event helpers
             m_aEventSinkHelpers = new ArrayList();
