@@ -156,39 +156,39 @@ namespace OrionNPMWeb
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(1610809421)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void ExecuteTopApplicationsSQL([System.Runtime.InteropServices.InAttribute()] short Count = ((short)(25)));
+        public virtual extern void ExecuteTopApplicationsSQL([System.Runtime.InteropServices.InAttribute()] short Count = 25);
         
         [System.Runtime.InteropServices.DispIdAttribute(1610809422)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void ExecuteTopEndpointsSQL([System.Runtime.InteropServices.InAttribute()] short Count = ((short)(25)));
+        public virtual extern void ExecuteTopEndpointsSQL([System.Runtime.InteropServices.InAttribute()] short Count = 25);
         
         [System.Runtime.InteropServices.DispIdAttribute(1610809423)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void ExecuteTopReceiversSQL([System.Runtime.InteropServices.InAttribute()] short Count = ((short)(25)));
+        public virtual extern void ExecuteTopReceiversSQL([System.Runtime.InteropServices.InAttribute()] short Count = 25);
         
         [System.Runtime.InteropServices.DispIdAttribute(1610809424)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void ExecuteTopTransmittersSQL([System.Runtime.InteropServices.InAttribute()] short Count = ((short)(25)));
+        public virtual extern void ExecuteTopTransmittersSQL([System.Runtime.InteropServices.InAttribute()] short Count = 25);
         
         [System.Runtime.InteropServices.DispIdAttribute(1610809425)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void ExecuteTopProtocolsSQL([System.Runtime.InteropServices.InAttribute()] short Count = ((short)(25)));
+        public virtual extern void ExecuteTopProtocolsSQL([System.Runtime.InteropServices.InAttribute()] short Count = 25);
         
         [System.Runtime.InteropServices.DispIdAttribute(1610809426)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void ExecuteTopSourceCountriesSQL([System.Runtime.InteropServices.InAttribute()] short Count = ((short)(25)));
+        public virtual extern void ExecuteTopSourceCountriesSQL([System.Runtime.InteropServices.InAttribute()] short Count = 25);
         
         [System.Runtime.InteropServices.DispIdAttribute(1610809427)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void ExecuteTopDestCountriesSQL([System.Runtime.InteropServices.InAttribute()] short Count = ((short)(25)));
+        public virtual extern void ExecuteTopDestCountriesSQL([System.Runtime.InteropServices.InAttribute()] short Count = 25);
         
         [System.Runtime.InteropServices.DispIdAttribute(1610809428)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void ExecuteTopDomainsSQL([System.Runtime.InteropServices.InAttribute()] short Count = ((short)(25)));
+        public virtual extern void ExecuteTopDomainsSQL([System.Runtime.InteropServices.InAttribute()] short Count = 25);
         
         [System.Runtime.InteropServices.DispIdAttribute(1610809429)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void ExecuteTopGroupsSQL([System.Runtime.InteropServices.InAttribute()] short Count = ((short)(25)));
+        public virtual extern void ExecuteTopGroupsSQL([System.Runtime.InteropServices.InAttribute()] short Count = 25);
         
         /// <summary>
         /// Explicit implementation for the _OrionNPMObject interface. It is reached only through a
