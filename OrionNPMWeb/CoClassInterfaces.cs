@@ -49,8 +49,8 @@ namespace OrionNPMWeb
     public interface MenuItem : _MenuItem { }
 
     /// <summary>
-    /// Interfaces whose GUIDs and members the tree does not show: names only, as the classes
-    /// and the interfaces above use them.
+    /// Interfaces declared by name only, without GUIDs or members, as the classes and the
+    /// interfaces above use them.
     /// </summary>
     public interface Gauge { }
     public interface Account { }

@@ -18,7 +18,7 @@ namespace SNMPV7Lib
     [ComImport, Guid("1BF95B1F-0375-46E1-8235-71565D96AFDD"), CoClass(typeof(V3SessionHandleClass))]
     public interface V3SessionHandle : IV3SessionHandle { }
 
-    /// <summary>Names only: the tree shows neither their GUIDs nor their members.</summary>
+    /// <summary>Declared by name only, without GUIDs or members.</summary>
     public interface SNMPRequest { }
     public interface OID { }
 
