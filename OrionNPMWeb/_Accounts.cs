@@ -6,8 +6,8 @@ namespace OrionNPMWeb
 {
     /// <summary>
     /// COM interop view of the accounts collection, so the member order and DispIds have to match
-    /// the type library. TypeLibType 4304 combines the hidden, dual and dispatchable flags, which
-    /// lets late-bound callers reach each member through its DispId.
+    /// the type library. TypeLibType 4304 combines the hidden, dual, non-extensible and dispatchable
+    /// flags, which lets late-bound callers reach each member through its DispId.
     /// </summary>
     [TypeLibType(4304)]
     [Guid("B5A77EC6-FC10-4ED8-A129-D513E5B79AFB")]
