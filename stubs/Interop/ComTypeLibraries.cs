@@ -1,5 +1,5 @@
-// Stand-ins for the COM type libraries that 001 OrionNPMWeb names and no registry serves
-// (ADODB, Scripting, COMSVCSLib, ASPTypeLibrary): only the types and members 001 uses.
+// Stand-ins for the COM type libraries that OrionNPMWeb names and no registry serves
+// (ADODB, Scripting, COMSVCSLib, ASPTypeLibrary): only the types and members OrionNPMWeb uses.
 // There is no COM here, so nothing creates or calls them.
 namespace ADODB
 {

@@ -1,5 +1,5 @@
 /*
- * Stands in for StrCmpLogicalW of Windows' shlwapi.dll, which 010 CallPath.cs calls through
+ * Stands in for StrCmpLogicalW of Windows' shlwapi.dll, which ValteMex.Orion.Voip.Web CallPath.cs calls through
  * [DllImport("shlwapi.dll")]; Mono maps that name to this library by the dllmap in
  * ValteMex.Orion.Voip.Web.dll.config. Compares two UTF-16 strings ignoring case, with runs of
  * digits compared by their value, so "Site2" sorts before "Site10". Returns -1, 0 or 1.

@@ -9,7 +9,7 @@ using static VoipMonitor.Tests.DatabaseFixture;
 
 namespace VoipMonitor.Tests.Data
 {
-	/// <summary>One test per data-layer job, through the 008 classes against the database stand-in.</summary>
+	/// <summary>One test per data-layer job, through the ValteMex.Orion.Voip.Data classes against the database stand-in.</summary>
 	[Collection("Database")]
 	public class DataJobTests
 	{

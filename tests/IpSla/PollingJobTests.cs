@@ -8,7 +8,7 @@ using static VoipMonitor.Tests.DatabaseFixture;
 
 namespace VoipMonitor.Tests.IpSla
 {
-	/// <summary>One test per IP SLA and CallManager polling job, through the 009 and 007 classes against the router stand-ins.</summary>
+	/// <summary>One test per IP SLA and CallManager polling job, through the ValteMex.Orion.Voip.IpSla and .CCM classes against the router stand-ins.</summary>
 	[Collection("Database")]
 	public class PollingJobTests
 	{
