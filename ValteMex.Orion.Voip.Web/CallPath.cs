@@ -349,14 +349,14 @@ namespace ValteMex.Orion.Voip.Web
         /// <returns>List of all CallPath objects that meet the current limitation criteria and which start or end at the provided site.</returns>
         public static IList<CallPath> GetCallPathsForSite(Site site)
         {
-            return GetCallPathsInternal(site, 0, 0, false);
+            return GetCallPathsInternal(site, 0, ElementsOfQualityMetrics.NOT_INIT, false);
         }
 		#endregion
 
 		#region Site query methods
         /// <summary>
-        /// Shared by the full listing and the top-N query. A metric of 0 means no ORDER BY, and n
-        /// of 0 or less means no trimming.
+        /// Shared by the full listing and the top-N query. A metric of NOT_INIT means no ORDER BY,
+        /// and n of 0 or less means no trimming.
         /// </summary>
         private static IList<CallPath> GetCallPathsInternal(Site site, int n, ElementsOfQualityMetrics metric, bool highValuesAreBetter)
 		{
@@ -406,7 +406,7 @@ ON VoipUdpJitterResultDetails2.VoipLinkTestResultsID=VoipLinkTestResults.VoipLin
                 site != null ? 
                     "WHERE VoipLinks.SourceVoipSiteID=@site OR VoipLinks.DestVoipSiteID=@site" :
                     string.Empty,
-                (int)metric != 0 ?
+                metric != ElementsOfQualityMetrics.NOT_INIT ?
                     string.Format("ORDER BY CASE WHEN {0} IS NULL THEN 1 ELSE 0 END, {0} {1}",
                         QualityMetrics.GetColumnName(metric),
                         highValuesAreBetter ? "ASC" : "DESC") :

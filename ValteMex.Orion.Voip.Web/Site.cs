@@ -358,7 +358,7 @@ ORDER BY avgmetric {2}
 
             // Ascending order puts the worst site first when high values are better. The count
             // limit is applied in code after filtering.
-            query = string.Format(query, n > 0 ? string.Format("TOP {0} ", n) : string.Empty, ((int)metric != 0) ? QualityMetrics.GetColumnName(metric) : string.Empty, highValuesAreBetter ? "ASC" : "DESC");
+            query = string.Format(query, n > 0 ? string.Format("TOP {0} ", n) : string.Empty, (metric != ElementsOfQualityMetrics.NOT_INIT) ? QualityMetrics.GetColumnName(metric) : string.Empty, highValuesAreBetter ? "ASC" : "DESC");
 
             List<Site> sites = new List<Site>();
 
