@@ -87,8 +87,8 @@ namespace ValteMex.Orion.Voip.Web
             Period = Server.UrlPathEncode(Period);
         }
 
-        protected virtual string DefaultPeriod { get { return "TODAY"; } }
-        protected virtual string DefaultSampleSize { get { return "60M"; } }
+        protected virtual string DefaultPeriod { get { return GaugeConstants.DEFAULT_PERIOD_VALUE; } }
+        protected virtual string DefaultSampleSize { get { return GaugeConstants.DEFAULT_SAMPLE_SIZE; } }
 
         private string GetPeriodFromRequest()
         {
