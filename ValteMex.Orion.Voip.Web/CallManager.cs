@@ -64,9 +64,9 @@ namespace ValteMex.Orion.Voip.Web {
         /// Any non-int value, including DBNull, reads as 0.
         /// </summary>
         private static int Get(IDataReader reader, string column) {
-            object txt = reader[column];
-            if (txt is int)
-                return (int)txt;
+            object value = reader[column];
+            if (value is int)
+                return (int)value;
             return 0;
         }
 
