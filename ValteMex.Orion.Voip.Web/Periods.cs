@@ -112,8 +112,8 @@ namespace ValteMex.Orion.Voip.Web
 			return 0;
 		}
 		/// <summary>
-		/// Letter codes: d and y are days, n minutes, m months, yyyy years; unknown codes leave the
-		/// date unchanged.
+		/// Letter codes: d and y are days, h hours, n minutes, m months, s seconds, yyyy years;
+		/// unknown codes leave the date unchanged.
 		/// </summary>
 		private static DateTime DateAdd(String interval, double number, DateTime value)
 		{
