@@ -367,7 +367,7 @@ namespace ValteMex.Orion.Voip.IpSla
             return new Instance(
                 String.Format(
                     "{0}.{1}.{2}",
-                    "1.3.6.1.4.1.9.9.42.1.5.2.1", (int)value, OperationNumber
+                    OIDOperation.OID_RTTMON_LATEST_JITTER_OPERATION, (int)value, OperationNumber
                 )
             );
         }
@@ -430,7 +430,7 @@ namespace ValteMex.Orion.Voip.IpSla
         private bool ProcessLatestOperationOID(Instance oid)
         {
             // OIDs outside this table prefix are not parsed and count as failures.
-            if (oid.OID.StartsWith("1.3.6.1.4.1.9.9.42.1.5.2.1"))
+            if (oid.OID.StartsWith(OIDOperation.OID_RTTMON_LATEST_JITTER_OPERATION))
             {
                 int[] numbers =  Operation.GetNumbersFromOid(oid.OID);
                 int statsIndex = 0;

@@ -83,7 +83,7 @@ namespace ValteMex.Orion.Voip.IpSla
         {
             // Row index is the operation number, e.g. operation 7 gives
             // "1.3.6.1.4.1.9.9.42.1.2.1.1.9.7".
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.1.1.9" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_STATUS + "." + operationNumber);
             newOID.Value = (int)value;
             newOID.ValueType = ValueType.Integer;
             snmpRequest.OIDs.Add(newOID);
@@ -91,7 +91,7 @@ namespace ValteMex.Orion.Voip.IpSla
 
         public static void SetRttMonCtrlAdminRttType(Request snmpRequest, RttMonRttType value, int operationNumber)
         {
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.1.1.4" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_TYPE + "." + operationNumber);
             newOID.Value = (int)value;
             newOID.ValueType = ValueType.Integer;
             snmpRequest.OIDs.Add(newOID);
@@ -103,7 +103,7 @@ namespace ValteMex.Orion.Voip.IpSla
         /// </summary>
         public static void SetRttMonEchoAdminProtocol(Request snmpRequest, RttMonProtocol value, int operationNumber)
         {
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.2.1.1" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_PROTOCOL + "." + operationNumber);
             newOID.Value = (int)value;
             newOID.ValueType = ValueType.Integer;
             snmpRequest.OIDs.Add(newOID);
@@ -117,7 +117,7 @@ namespace ValteMex.Orion.Voip.IpSla
         {
             // Sent as a raw OctetString, so the caller must pass the four address bytes, not a
             // dotted string.
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.2.1.2" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_DESTIPADDRESS + "." + operationNumber);
             newOID.Value = value;
             newOID.ValueType = ValueType.OctetString;
             snmpRequest.OIDs.Add(newOID);
@@ -129,7 +129,7 @@ namespace ValteMex.Orion.Voip.IpSla
         /// </summary>
         public static void SetRttMonEchoAdminSourceAddress(Request snmpRequest, byte[] value, int operationNumber)
         {
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.2.1.6" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_SOURCEIPADDRESS + "." + operationNumber);
             newOID.Value = value;
             newOID.ValueType = ValueType.OctetString;
             snmpRequest.OIDs.Add(newOID);
@@ -141,7 +141,7 @@ namespace ValteMex.Orion.Voip.IpSla
         /// </summary>
         public static void SetRttMonEchoAdminCodecType(Request snmpRequest, CodecType value, int operationNumber)
         {
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.2.1.27" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_CODECTYPE + "." + operationNumber);
             newOID.Value = (int)value;
             newOID.ValueType = ValueType.Integer;
             snmpRequest.OIDs.Add(newOID);
@@ -153,7 +153,7 @@ namespace ValteMex.Orion.Voip.IpSla
         /// </summary>
         public static void SetRttMonEchoAdminTargetPort(Request snmpRequest, int value, int operationNumber)
         {
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.2.1.5" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_DESTPORT + "." + operationNumber);
             newOID.Value = value;
             newOID.ValueType = ValueType.Integer;
             snmpRequest.OIDs.Add(newOID);
@@ -165,7 +165,7 @@ namespace ValteMex.Orion.Voip.IpSla
         /// </summary>
         public static void SetRttMonEchoAdminTypeOfService(Request snmpRequest, int typeOfService, int operationNumber)
         {
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.2.1.9" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_TYPEOFSERVICE + "." + operationNumber);
             newOID.Value = typeOfService;
             newOID.ValueType = ValueType.Integer;
             snmpRequest.OIDs.Add(newOID);
@@ -182,11 +182,11 @@ namespace ValteMex.Orion.Voip.IpSla
             string oid;
             if (isCodec)
             {
-                oid = "1.3.6.1.4.1.9.9.42.1.2.2.1.30" + "." + operationNumber;
+                oid = OIDOperation.OID_RTTMON_PARAMETER_CODECNUMPACKETS + "." + operationNumber;
             }
             else
             {
-                oid = "1.3.6.1.4.1.9.9.42.1.2.2.1.18" + "." + operationNumber;
+                oid = OIDOperation.OID_RTTMON_PARAMETER_NUMBEROFPACKETS + "." + operationNumber;
             }
             Instance newOID = new Instance(oid);
             newOID.Value = value;
@@ -205,11 +205,11 @@ namespace ValteMex.Orion.Voip.IpSla
             string oid;
             if (isCodec)
             {
-                oid = "1.3.6.1.4.1.9.9.42.1.2.2.1.29" + "." + operationNumber;
+                oid = OIDOperation.OID_RTTMON_PARAMETER_CODECPAYLOAD + "." + operationNumber;
             }
             else
             {
-                oid = "1.3.6.1.4.1.9.9.42.1.2.2.1.3" + "." + operationNumber;
+                oid = OIDOperation.OID_RTTMON_PARAMETER_REQUESTDATASIZE + "." + operationNumber;
             }
             Instance newOID = new Instance(oid);
             newOID.Value = value;
@@ -228,11 +228,11 @@ namespace ValteMex.Orion.Voip.IpSla
             string oid;
             if (isCodec)
             {
-                oid = "1.3.6.1.4.1.9.9.42.1.2.2.1.28" + "." + operationNumber;
+                oid = OIDOperation.OID_RTTMON_PARAMETER_CODECINTERVAL + "." + operationNumber;
             }
             else
             {
-                oid = "1.3.6.1.4.1.9.9.42.1.2.2.1.17" + "." + operationNumber;
+                oid = OIDOperation.OID_RTTMON_PARAMETER_INTERVAL + "." + operationNumber;
             }
             Instance newOID = new Instance(oid);
             newOID.Value = value;
@@ -246,7 +246,7 @@ namespace ValteMex.Orion.Voip.IpSla
         /// </summary>
         public static void SetRttMonCtrlAdminFrequency(Request snmpRequest, int value, int operationNumber)
         {
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.1.1.6" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_FREQUENCY + "." + operationNumber);
             newOID.Value = value;
             newOID.ValueType = ValueType.Integer;
             snmpRequest.OIDs.Add(newOID);
@@ -258,7 +258,7 @@ namespace ValteMex.Orion.Voip.IpSla
         /// </summary>
         public static void SetRttMonScheduleAdminRttLife(Request snmpRequest, int value, int operationNumber)
         {
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.5.1.1" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_LIFETIME + "." + operationNumber);
             newOID.Value = value;
             newOID.ValueType = ValueType.Integer;
             snmpRequest.OIDs.Add(newOID);
@@ -270,7 +270,7 @@ namespace ValteMex.Orion.Voip.IpSla
         /// </summary>
         public static void SetRttMonScheduleAdminRttStartTime(Request snmpRequest, int value, int operationNumber)
         {
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.5.1.2" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_STARTTIME + "." + operationNumber);
             newOID.Value = value;
             // Start time goes out as TimeTicks, not Integer, unlike the other columns.
             newOID.ValueType = ValueType.TimeTicks;
@@ -289,7 +289,7 @@ namespace ValteMex.Orion.Voip.IpSla
             {
                 return;
             }
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.2.1.31" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_ADVANTAGEFACTOR + "." + operationNumber);
             newOID.Value = value;
             newOID.ValueType = ValueType.Integer;
             snmpRequest.OIDs.Add(newOID);
@@ -301,7 +301,7 @@ namespace ValteMex.Orion.Voip.IpSla
         /// </summary>
         public static void SetRttMonEchoAdminCalledNumber(Agent snmpAgent, string value, int operationNumber)
         {
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.2.1.42" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_CALLEDNUMBER + "." + operationNumber);
             // Uses its own SET rather than a shared request, so it goes out as a separate
             // exchange.
             Request snmpRequest = new Request(RequestType.SetRequest);
@@ -317,7 +317,7 @@ namespace ValteMex.Orion.Voip.IpSla
         /// </summary>
         public static void SetRttMonEchoAdminDetectPoint(Agent snmpAgent, RttMonOperation value, int operationNumber)
         {
-            Instance newOID = new Instance("1.3.6.1.4.1.9.9.42.1.2.2.1.43" + "." + operationNumber);
+            Instance newOID = new Instance(OIDOperation.OID_RTTMON_PARAMETER_DETECTPOINT + "." + operationNumber);
             Request snmpRequest = new Request(RequestType.SetRequest);
             newOID.Value = (int)value;
             newOID.ValueType = ValueType.Integer;
