@@ -508,7 +508,7 @@ namespace ValteMex.Orion.Voip.IpSla
             qoses.PacketLossRatio = OperationResult.PacketLossRatio;
 
             // This uses plain assignment rather than |=; it comes first and elements starts as
-            // None, so the result is the same.
+            // NOT_INIT, so the result is the same.
             if (IsJitterStoredAsQoS) 
             {
                 elements = ElementsOfQualityMetrics.JITTER_OF_QM;            

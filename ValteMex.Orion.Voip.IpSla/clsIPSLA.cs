@@ -49,7 +49,7 @@ namespace ValteMex.Orion.Voip.IpSla
         // Control
         public const string OID_RTTMON_CTRL_ADMIN = "1.3.6.1.4.1.9.9.42.1.2.1";//'RttMonCtrlAdminEntry
         /// <summary>
-        /// Not read by the shown code; jitter statistics are indexed below this root per operation.
+        /// Currently unused; jitter statistics are indexed below this root per operation.
         /// </summary>
         public const string OID_RTTMON_UDP_JITTER_STATS = "1.3.6.1.4.1.9.9.42.1.3.5";// RttMonOperJitterStatsEntry
         // Latest Operation
