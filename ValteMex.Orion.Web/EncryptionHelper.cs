@@ -1,6 +1,6 @@
 using System;
 
-// EncryptionHelper has no caller in the tree; the tests reach it here.
+// The tests reach the internal EncryptionHelper.
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("VoipMonitor.Tests")]
 
 namespace ValteMex.Orion.Web
